@@ -1,0 +1,103 @@
+using System;
+using System.Diagnostics;
+using Microsoft.VisualStudio.Modeling; // For ModelElement.
+using Microsoft.VisualStudio.Modeling.Diagrams;
+using Microsoft.VisualStudio.Modeling.Integration;
+using Microsoft.VisualStudio.Modeling.Shell;
+
+namespace Company.Language4
+{
+	public static class AggregationBuilder
+	{
+		public static bool CanAcceptSource( ModelElement candidate )
+		{
+			if( candidate == null )
+				return false;
+
+			if( candidate is ModelClass )
+			{				
+				return true;
+			}
+
+			return false;
+		}
+
+		public static bool CanAcceptTarget( ModelElement candidate )
+		{
+			if( candidate == null )
+				return false;
+
+			if( candidate is ModelClass )
+			{				
+				return true;
+			}
+
+			return false;
+		}
+		
+		public static bool CanAcceptSourceAndTarget( ModelElement candidateSource, ModelElement candidateTarget )
+		{
+			if( candidateSource == null)
+			{
+				if( candidateTarget != null )
+				{
+					throw new ArgumentNullException("candidateSource");
+				}
+				else
+				{
+					return false;
+				}
+			}
+
+			if( ! CanAcceptSource(candidateSource) )
+				return false;
+
+			if( candidateTarget == null )
+				return true;
+
+			if( candidateSource is ModelClass )
+			{
+				if( candidateTarget is ModelClass )
+				{					
+					return true;
+				}
+			}
+
+			return false;
+		}
+
+		public static ElementLink Connect( ModelElement source, ModelElement target )
+		{
+			if( source == null )
+			{
+				throw new ArgumentNullException( "source" );
+			}
+
+			if( target == null )
+			{
+				throw new ArgumentNullException( "target" );
+			}
+
+			if( CanAcceptSourceAndTarget( source, target ) )
+			{
+				if( source is ModelClass )
+				{
+					if( target is ModelClass )
+					{
+						
+						ModelClass typedSource = (ModelClass)source;
+						ModelClass typedTarget = (ModelClass)target;
+                        ElementLink element = new Aggregation(typedSource, typedTarget);
+                        if (DomainClassInfo.HasNameProperty(element))
+                            DomainClassInfo.SetUniqueName(element);
+                        return element;
+					}
+				}
+			}
+ 
+			Debug.Fail( "Having agreed that the connection can be accepted we should never fail to make one." );
+			throw new InvalidOperationException();
+		}
+	}
+
+}
