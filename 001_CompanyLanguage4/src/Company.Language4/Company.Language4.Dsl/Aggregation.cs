@@ -73,7 +73,7 @@ namespace Company.Language4
 		/// <summary>
 		/// Gets or sets the AggregationSource domain role for this object.
 		/// </summary>
-		[global::Microsoft.VisualStudio.Modeling.DomainRoleAttribute(global::Microsoft.VisualStudio.Modeling.DomainRoleOrder.Source, PropertyName="AggregationTargets", PropertyDisplayNameKey="Company.Language4.Aggregation/AggregationSource.PropertyDisplayName", PropagatesCopy=global::Microsoft.VisualStudio.Modeling.PropagatesCopyOption.No, Multiplicity=global::Microsoft.VisualStudio.Modeling.Multiplicity.ZeroMany)]
+		[global::Microsoft.VisualStudio.Modeling.DomainRoleAttribute(global::Microsoft.VisualStudio.Modeling.DomainRoleOrder.Source, PropertyName="AggregationTargets", PropertyDisplayNameKey="Company.Language4.Aggregation/AggregationSource.PropertyDisplayName", PropagatesCopy=global::Microsoft.VisualStudio.Modeling.PropagatesCopyOption.DoNotPropagateCopy, Multiplicity=global::Microsoft.VisualStudio.Modeling.Multiplicity.ZeroMany)]
 		[global::Microsoft.VisualStudio.Modeling.Design.DisplayNameResourceAttribute("Company.Language4.Aggregation/AggregationSource.DisplayName", typeof(global::Company.Language4.Language4DomainModel), "Company.Language4.GeneratedCode.DomainModelResx")]
 		[Microsoft.VisualStudio.Modeling.Design.DescriptionResourceAttribute("Company.Language4.Aggregation/AggregationSource.Description", typeof(global::Company.Language4.Language4DomainModel), "Company.Language4.GeneratedCode.DomainModelResx")]
 		[global::Microsoft.VisualStudio.Modeling.DomainObjectIdAttribute("4d355975-588f-4a50-b23d-8950ecb44a79")]
@@ -111,7 +111,7 @@ namespace Company.Language4
 		/// <summary>
 		/// Gets or sets the AggregationTarget domain role for this object.
 		/// </summary>
-		[global::Microsoft.VisualStudio.Modeling.DomainRoleAttribute(global::Microsoft.VisualStudio.Modeling.DomainRoleOrder.Target, PropertyName="AggregationSources", PropertyDisplayNameKey="Company.Language4.Aggregation/AggregationTarget.PropertyDisplayName", PropagatesCopy=global::Microsoft.VisualStudio.Modeling.PropagatesCopyOption.No, Multiplicity=global::Microsoft.VisualStudio.Modeling.Multiplicity.ZeroMany)]
+		[global::Microsoft.VisualStudio.Modeling.DomainRoleAttribute(global::Microsoft.VisualStudio.Modeling.DomainRoleOrder.Target, PropertyName="AggregationSources", PropertyDisplayNameKey="Company.Language4.Aggregation/AggregationTarget.PropertyDisplayName", PropagatesCopy=global::Microsoft.VisualStudio.Modeling.PropagatesCopyOption.DoNotPropagateCopy, Multiplicity=global::Microsoft.VisualStudio.Modeling.Multiplicity.ZeroMany)]
 		[global::Microsoft.VisualStudio.Modeling.Design.DisplayNameResourceAttribute("Company.Language4.Aggregation/AggregationTarget.DisplayName", typeof(global::Company.Language4.Language4DomainModel), "Company.Language4.GeneratedCode.DomainModelResx")]
 		[Microsoft.VisualStudio.Modeling.Design.DescriptionResourceAttribute("Company.Language4.Aggregation/AggregationTarget.Description", typeof(global::Company.Language4.Language4DomainModel), "Company.Language4.GeneratedCode.DomainModelResx")]
 		[global::Microsoft.VisualStudio.Modeling.DomainObjectIdAttribute("bdccd2bc-de29-4295-b9bd-f4ddfa116c0a")]

@@ -76,7 +76,7 @@ namespace Company.Language4
 		/// <summary>
 		/// Gets or sets the MultipleAssociation domain role for this object.
 		/// </summary>
-		[global::Microsoft.VisualStudio.Modeling.DomainRoleAttribute(global::Microsoft.VisualStudio.Modeling.DomainRoleOrder.Source, PropertyName="AssociationClass", PropertyDisplayNameKey="Company.Language4.AssociationClassRelationship/MultipleAssociation.PropertyDisplayName", PropagatesCopy=global::Microsoft.VisualStudio.Modeling.PropagatesCopyOption.No, Multiplicity=global::Microsoft.VisualStudio.Modeling.Multiplicity.One)]
+		[global::Microsoft.VisualStudio.Modeling.DomainRoleAttribute(global::Microsoft.VisualStudio.Modeling.DomainRoleOrder.Source, PropertyName="AssociationClass", PropertyDisplayNameKey="Company.Language4.AssociationClassRelationship/MultipleAssociation.PropertyDisplayName", PropagatesCopy=global::Microsoft.VisualStudio.Modeling.PropagatesCopyOption.DoNotPropagateCopy, Multiplicity=global::Microsoft.VisualStudio.Modeling.Multiplicity.One)]
 		[global::Microsoft.VisualStudio.Modeling.Design.DisplayNameResourceAttribute("Company.Language4.AssociationClassRelationship/MultipleAssociation.DisplayName", typeof(global::Company.Language4.Language4DomainModel), "Company.Language4.GeneratedCode.DomainModelResx")]
 		[global::Microsoft.VisualStudio.Modeling.Design.DescriptionResourceAttribute("Company.Language4.AssociationClassRelationship/MultipleAssociation.Description", typeof(global::Company.Language4.Language4DomainModel), "Company.Language4.GeneratedCode.DomainModelResx")]
 		[global::Microsoft.VisualStudio.Modeling.DomainObjectIdAttribute("d65f170c-1999-4301-9167-5524c2ea3b29")]
@@ -128,7 +128,7 @@ namespace Company.Language4
 		/// <summary>
 		/// Gets or sets the AssociationClass domain role for this object.
 		/// </summary>
-		[global::Microsoft.VisualStudio.Modeling.DomainRoleAttribute(global::Microsoft.VisualStudio.Modeling.DomainRoleOrder.Target, PropertyName="MultipleAssociation", PropertyDisplayNameKey="Company.Language4.AssociationClassRelationship/AssociationClass.PropertyDisplayName", PropagatesCopy=global::Microsoft.VisualStudio.Modeling.PropagatesCopyOption.No, Multiplicity=global::Microsoft.VisualStudio.Modeling.Multiplicity.One)]
+		[global::Microsoft.VisualStudio.Modeling.DomainRoleAttribute(global::Microsoft.VisualStudio.Modeling.DomainRoleOrder.Target, PropertyName="MultipleAssociation", PropertyDisplayNameKey="Company.Language4.AssociationClassRelationship/AssociationClass.PropertyDisplayName", PropagatesCopy=global::Microsoft.VisualStudio.Modeling.PropagatesCopyOption.DoNotPropagateCopy, Multiplicity=global::Microsoft.VisualStudio.Modeling.Multiplicity.One)]
 		[global::Microsoft.VisualStudio.Modeling.Design.DisplayNameResourceAttribute("Company.Language4.AssociationClassRelationship/AssociationClass.DisplayName", typeof(global::Company.Language4.Language4DomainModel), "Company.Language4.GeneratedCode.DomainModelResx")]
 		[global::Microsoft.VisualStudio.Modeling.Design.DescriptionResourceAttribute("Company.Language4.AssociationClassRelationship/AssociationClass.Description", typeof(global::Company.Language4.Language4DomainModel), "Company.Language4.GeneratedCode.DomainModelResx")]
 		[global::Microsoft.VisualStudio.Modeling.DomainObjectIdAttribute("ea8fd749-1217-48cb-81c9-b65eb3346381")]

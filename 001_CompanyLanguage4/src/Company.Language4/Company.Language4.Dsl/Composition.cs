@@ -73,7 +73,7 @@ namespace Company.Language4
 		/// <summary>
 		/// Gets or sets the CompositionSource domain role for this object.
 		/// </summary>
-		[global::Microsoft.VisualStudio.Modeling.DomainRoleAttribute(global::Microsoft.VisualStudio.Modeling.DomainRoleOrder.Source, PropertyName="CompositionTargets", PropertyDisplayNameKey="Company.Language4.Composition/CompositionSource.PropertyDisplayName", PropagatesCopy=global::Microsoft.VisualStudio.Modeling.PropagatesCopyOption.No, Multiplicity=global::Microsoft.VisualStudio.Modeling.Multiplicity.ZeroMany)]
+		[global::Microsoft.VisualStudio.Modeling.DomainRoleAttribute(global::Microsoft.VisualStudio.Modeling.DomainRoleOrder.Source, PropertyName="CompositionTargets", PropertyDisplayNameKey="Company.Language4.Composition/CompositionSource.PropertyDisplayName", PropagatesCopy=global::Microsoft.VisualStudio.Modeling.PropagatesCopyOption.DoNotPropagateCopy, Multiplicity=global::Microsoft.VisualStudio.Modeling.Multiplicity.ZeroMany)]
 		[global::Microsoft.VisualStudio.Modeling.Design.DisplayNameResourceAttribute("Company.Language4.Composition/CompositionSource.DisplayName", typeof(global::Company.Language4.Language4DomainModel), "Company.Language4.GeneratedCode.DomainModelResx")]
 		[Microsoft.VisualStudio.Modeling.Design.DescriptionResourceAttribute("Company.Language4.Composition/CompositionSource.Description", typeof(global::Company.Language4.Language4DomainModel), "Company.Language4.GeneratedCode.DomainModelResx")]
 		[global::Microsoft.VisualStudio.Modeling.DomainObjectIdAttribute("ff463c50-377c-40ca-8c42-fe2eb3edd20b")]
@@ -111,7 +111,7 @@ namespace Company.Language4
 		/// <summary>
 		/// Gets or sets the CompositionTarget domain role for this object.
 		/// </summary>
-		[global::Microsoft.VisualStudio.Modeling.DomainRoleAttribute(global::Microsoft.VisualStudio.Modeling.DomainRoleOrder.Target, PropertyName="CompositionSources", PropertyDisplayNameKey="Company.Language4.Composition/CompositionTarget.PropertyDisplayName", PropagatesCopy=global::Microsoft.VisualStudio.Modeling.PropagatesCopyOption.No, Multiplicity=global::Microsoft.VisualStudio.Modeling.Multiplicity.ZeroMany)]
+		[global::Microsoft.VisualStudio.Modeling.DomainRoleAttribute(global::Microsoft.VisualStudio.Modeling.DomainRoleOrder.Target, PropertyName="CompositionSources", PropertyDisplayNameKey="Company.Language4.Composition/CompositionTarget.PropertyDisplayName", PropagatesCopy=global::Microsoft.VisualStudio.Modeling.PropagatesCopyOption.DoNotPropagateCopy, Multiplicity=global::Microsoft.VisualStudio.Modeling.Multiplicity.ZeroMany)]
 		[global::Microsoft.VisualStudio.Modeling.Design.DisplayNameResourceAttribute("Company.Language4.Composition/CompositionTarget.DisplayName", typeof(global::Company.Language4.Language4DomainModel), "Company.Language4.GeneratedCode.DomainModelResx")]
 		[Microsoft.VisualStudio.Modeling.Design.DescriptionResourceAttribute("Company.Language4.Composition/CompositionTarget.Description", typeof(global::Company.Language4.Language4DomainModel), "Company.Language4.GeneratedCode.DomainModelResx")]
 		[global::Microsoft.VisualStudio.Modeling.DomainObjectIdAttribute("94ff174f-89f4-426c-a41e-23b8b96bcdb8")]

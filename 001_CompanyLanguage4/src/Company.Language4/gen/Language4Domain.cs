@@ -110,7 +110,7 @@ namespace Company.Language4
 		[DomainObjectId("e3d4f10f-8700-48eb-8340-707fe38a5391")]
 		[DisplayNameResource("Company.Language4.Generalization/Superclass.DisplayName", typeof(global::Company.Language4.Language4DomainModel), "Company.Language4.GeneratedCode.DomainModelResx")]
 		[DescriptionResource("Company.Language4.Generalization/Superclass.Description", typeof(global::Company.Language4.Language4DomainModel), "Company.Language4.GeneratedCode.DomainModelResx")]
-		[DomainRole(DomainRoleOrder.Source, PropertyName="Subclasses", PropertyDisplayNameKey="Company.Language4.Generalization/Superclass.PropertyDisplayName", PropagatesCopy=PropagatesCopyOption.DoNotPropagateCopy, Multiplicity=Multiplicity.ZeroMany)]
+		[DomainRole(DomainRoleOrder.Source, PropertyName="Subclasses", PropertyDisplayNameKey="Company.Language4.Generalization/Superclass.PropertyDisplayName", PropagatesCopy=PropagatesCopyOption.DoNotPropagateCopy, Multiplicity=global::Microsoft.VisualStudio.Modeling.Multiplicity.ZeroMany)]
 		public virtual global::Company.Language4.ModelClass Superclass
 		{
 			[global::System.Diagnostics.DebuggerStepThrough]
@@ -145,7 +145,7 @@ namespace Company.Language4
 		[DomainObjectId("c5186ab8-a5bd-4b6a-9f14-f11ae1367fcc")]
 		[DisplayNameResource("Company.Language4.Generalization/Subclass.DisplayName", typeof(global::Company.Language4.Language4DomainModel), "Company.Language4.GeneratedCode.DomainModelResx")]
 		[DescriptionResource("Company.Language4.Generalization/Subclass.Description", typeof(global::Company.Language4.Language4DomainModel), "Company.Language4.GeneratedCode.DomainModelResx")]
-		[DomainRole(DomainRoleOrder.Target, PropertyName="Superclass", PropertyDisplayNameKey="Company.Language4.Generalization/Subclass.PropertyDisplayName", PropagatesCopy=PropagatesCopyOption.DoNotPropagateCopy, Multiplicity=Multiplicity.One)]
+		[DomainRole(DomainRoleOrder.Target, PropertyName="Superclass", PropertyDisplayNameKey="Company.Language4.Generalization/Subclass.PropertyDisplayName", PropagatesCopy=PropagatesCopyOption.DoNotPropagateCopy, Multiplicity=global::Microsoft.VisualStudio.Modeling.Multiplicity.One)]
 		public virtual global::Company.Language4.ModelClass Subclass
 		{
 			[global::System.Diagnostics.DebuggerStepThrough]

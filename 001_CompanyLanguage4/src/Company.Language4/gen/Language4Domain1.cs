@@ -104,7 +104,7 @@ namespace Company.Language4
 		[DomainObjectId("d5a8ac84-95a7-4df1-8c39-0d8fbb59bec2")]
 		[DisplayNameResource("Company.Language4.BidirectionalAssociation/BidirectionalSource.DisplayName", typeof(global::Company.Language4.Language4DomainModel), "Company.Language4.GeneratedCode.DomainModelResx")]
 		[DescriptionResource("Company.Language4.BidirectionalAssociation/BidirectionalSource.Description", typeof(global::Company.Language4.Language4DomainModel), "Company.Language4.GeneratedCode.DomainModelResx")]
-		[DomainRole(DomainRoleOrder.Source, PropertyName="BidirectionalTargets", PropertyDisplayNameKey="Company.Language4.BidirectionalAssociation/BidirectionalSource.PropertyDisplayName", PropagatesCopy=PropagatesCopyOption.DoNotPropagateCopy, Multiplicity=Multiplicity.ZeroMany)]
+		[DomainRole(DomainRoleOrder.Source, PropertyName="BidirectionalTargets", PropertyDisplayNameKey="Company.Language4.BidirectionalAssociation/BidirectionalSource.PropertyDisplayName", PropagatesCopy=PropagatesCopyOption.DoNotPropagateCopy, Multiplicity=global::Microsoft.VisualStudio.Modeling.Multiplicity.ZeroMany)]
 		public virtual global::Company.Language4.ModelClass BidirectionalSource
 		{
 			[global::System.Diagnostics.DebuggerStepThrough]
@@ -155,7 +155,7 @@ namespace Company.Language4
 		[DomainObjectId("cc01c279-244d-4c4c-ba78-979565aed639")]
 		[DisplayNameResource("Company.Language4.BidirectionalAssociation/BidirectionalTarget.DisplayName", typeof(global::Company.Language4.Language4DomainModel), "Company.Language4.GeneratedCode.DomainModelResx")]
 		[DescriptionResource("Company.Language4.BidirectionalAssociation/BidirectionalTarget.Description", typeof(global::Company.Language4.Language4DomainModel), "Company.Language4.GeneratedCode.DomainModelResx")]
-		[DomainRole(DomainRoleOrder.Target, PropertyName="BidirectionalSources", PropertyDisplayNameKey="Company.Language4.BidirectionalAssociation/BidirectionalTarget.PropertyDisplayName", PropagatesCopy=PropagatesCopyOption.DoNotPropagateCopy, Multiplicity=Multiplicity.ZeroMany)]
+		[DomainRole(DomainRoleOrder.Target, PropertyName="BidirectionalSources", PropertyDisplayNameKey="Company.Language4.BidirectionalAssociation/BidirectionalTarget.PropertyDisplayName", PropagatesCopy=PropagatesCopyOption.DoNotPropagateCopy, Multiplicity=global::Microsoft.VisualStudio.Modeling.Multiplicity.ZeroMany)]
 		public virtual global::Company.Language4.ModelClass BidirectionalTarget
 		{
 			[global::System.Diagnostics.DebuggerStepThrough]

@@ -100,7 +100,7 @@ namespace Company.Language4
 		/// UnidirectionalAssociation domain role UnidirectionalSource.
 		/// </summary>
 		[DomainObjectId("4b398d77-5ce1-4140-aa5f-16660e818833")]
-		[DomainRole(DomainRoleOrder.Source, PropertyName="UnidirectionalTargets", PropagatesCopy=PropagatesCopyOption.DoNotPropagateCopy, Multiplicity=Multiplicity.ZeroMany, PropertyDisplayNameKey="Company.Language4.UnidirectionalAssociation/UnidirectionalSource.PropertyDisplayName")]
+		[DomainRole(DomainRoleOrder.Source, PropertyName="UnidirectionalTargets", PropagatesCopy=PropagatesCopyOption.DoNotPropagateCopy, Multiplicity=global::Microsoft.VisualStudio.Modeling.Multiplicity.ZeroMany, PropertyDisplayNameKey="Company.Language4.UnidirectionalAssociation/UnidirectionalSource.PropertyDisplayName")]
 		public virtual global::Company.Language4.ModelClass UnidirectionalSource
 		{
 			[DebuggerStepThrough]
@@ -151,7 +151,7 @@ namespace Company.Language4
 		/// UnidirectionalAssociation domain role UnidirectionalTarget.
 		/// </summary>
 		[DomainObjectId("2705de8e-1ff0-4b09-87a0-69b01fcd9938")]
-		[DomainRole(DomainRoleOrder.Target, PropertyName="UnidirectionalSources", PropagatesCopy=PropagatesCopyOption.DoNotPropagateCopy, Multiplicity=Multiplicity.ZeroMany, PropertyDisplayNameKey="Company.Language4.UnidirectionalAssociation/UnidirectionalTarget.PropertyDisplayName")]
+		[DomainRole(DomainRoleOrder.Target, PropertyName="UnidirectionalSources", PropagatesCopy=PropagatesCopyOption.DoNotPropagateCopy, Multiplicity=global::Microsoft.VisualStudio.Modeling.Multiplicity.ZeroMany, PropertyDisplayNameKey="Company.Language4.UnidirectionalAssociation/UnidirectionalTarget.PropertyDisplayName")]
 		public virtual global::Company.Language4.ModelClass UnidirectionalTarget
 		{
 			[DebuggerStepThrough]
@@ -341,7 +341,7 @@ namespace Company.Language4
 		/// ClassHasAttributes domain role ModelClass.
 		/// </summary>
 		[DomainObjectId("dd437b55-7b1e-4d59-8361-a3d159c5e8dc")]
-		[DomainRole(DomainRoleOrder.Source, PropertyName="Attributes", PropagatesCopy=PropagatesCopyOption.PropagateCopyToLinkAndOppositeRolePlayer, Multiplicity=Multiplicity.ZeroMany, PropertyDisplayNameKey="Company.Language4.ClassHasAttributes/ModelClass.PropertyDisplayName")]
+		[DomainRole(DomainRoleOrder.Source, PropertyName="Attributes", PropagatesCopy=PropagatesCopyOption.PropagatesCopyToLinkAndOppositeRolePlayer, Multiplicity=global::Microsoft.VisualStudio.Modeling.Multiplicity.ZeroMany, PropertyDisplayNameKey="Company.Language4.ClassHasAttributes/ModelClass.PropertyDisplayName")]
 		public virtual global::Company.Language4.ModelClass ModelClass
 		{
 			[DebuggerStepThrough]
@@ -394,7 +394,7 @@ namespace Company.Language4
 		/// ClassHasAttributes domain role Attribute.
 		/// </summary>
 		[DomainObjectId("0d175c2b-c00f-44c2-867b-219527b710af")]
-		[DomainRole(DomainRoleOrder.Target, PropertyName="ModelClass", PropagatesDelete=true, PropagatesCopy=PropagatesCopyOption.DoNotPropagateCopy, Multiplicity=Multiplicity.ZeroOne, PropertyDisplayNameKey="Company.Language4.ClassHasAttributes/Attribute.PropertyDisplayName")]
+		[DomainRole(DomainRoleOrder.Target, PropertyName="ModelClass", PropagatesDelete=true, PropagatesCopy=PropagatesCopyOption.DoNotPropagateCopy, Multiplicity=global::Microsoft.VisualStudio.Modeling.Multiplicity.ZeroOne, PropertyDisplayNameKey="Company.Language4.ClassHasAttributes/Attribute.PropertyDisplayName")]
 		public virtual global::Company.Language4.ModelAttribute Attribute
 		{
 			[DebuggerStepThrough]
