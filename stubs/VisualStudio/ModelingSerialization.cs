@@ -109,6 +109,8 @@ namespace Microsoft.VisualStudio.Modeling
 		public virtual void ProcessAddedElement(ModelElement element)
 		{
 			if (element == null) throw new ArgumentNullException("element");
+			ElementLink link = element as ElementLink;
+			if (link != null && (link.GetPlayer(0) == null || link.GetPlayer(1) == null)) return;
 			DomainClassXmlSerializer serializer = this.directory.GetSerializer(element.GetDomainClass().Id);
 			if (serializer == null) return;
 			string name = serializer.CalculateQualifiedName(this.directory, element);
@@ -158,17 +160,26 @@ namespace Microsoft.VisualStudio.Modeling
 		/// </summary>
 		public void ResolveMonikers(SerializationResult result)
 		{
-			this.Reset();
 			List<Moniker> pending = this.store.pendingMonikers.ToList();
 			this.store.pendingMonikers.Clear();
+			// Links are named by their role players: what a pass resolves can name more links for the next one.
+			for (bool progress = true; progress && pending.Count > 0; )
+			{
+				this.Reset();
+				progress = false;
+				foreach (Moniker moniker in pending.ToList())
+				{
+					ModelElement element = this.ResolveMoniker(moniker);
+					if (element != null)
+					{
+						moniker.Resolve(element);
+						pending.Remove(moniker);
+						progress = true;
+					}
+				}
+			}
 			foreach (Moniker moniker in pending)
 			{
-				ModelElement element = this.ResolveMoniker(moniker);
-				if (element != null)
-				{
-					moniker.Resolve(element);
-					continue;
-				}
 				result.AddMessage(new SerializationMessage(SerializationMessageKind.Error,
 					string.Format(CultureInfo.CurrentCulture, "The moniker '{0}' does not name an element of the model.", moniker.Key.MonikerName),
 					moniker.Location, moniker.Line, moniker.Column));

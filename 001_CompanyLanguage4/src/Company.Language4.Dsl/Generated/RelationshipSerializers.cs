@@ -2930,7 +2930,7 @@ namespace Company.Language4
 			[DebuggerStepThrough]
 			get
 			{
-				return "Id";
+				return "name";
 			}
 		}
 		#endregion
@@ -3204,30 +3204,15 @@ namespace Company.Language4
 				Language4SerializationBehaviorSerializationMessages.MissingMoniker(serializationContext, reader, MonikerAttributeName);
 				return null;
 			}
-			try
+			Moniker moniker = new Moniker(new MonikerKey(attributeValue, relDomainClassId, AssociationClassRelationship.DomainClassId, partition.Store), partition.Store);
+			moniker.Location = serializationContext.Location;
+			IXmlLineInfo lineInfo = reader as IXmlLineInfo;
+			if (lineInfo != null)
 			{
-				Guid id = new Guid(attributeValue);
-				attributeValue = id.ToString("D", CultureInfo.CurrentCulture);
-				Moniker moniker = new Moniker(new MonikerKey(attributeValue, relDomainClassId, AssociationClassRelationship.DomainClassId, partition.Store), partition.Store);
-				moniker.Location = serializationContext.Location;
-				IXmlLineInfo lineInfo = reader as IXmlLineInfo;
-				if (lineInfo != null)
-				{
-					moniker.Line = lineInfo.LineNumber;
-					moniker.Column = lineInfo.LinePosition;
-				}
-				return moniker;
+				moniker.Line = lineInfo.LineNumber;
+				moniker.Column = lineInfo.LinePosition;
 			}
-			catch (FormatException)
-			{
-				Language4SerializationBehaviorSerializationMessages.InvalidPropertyValue(serializationContext, reader, MonikerAttributeName, typeof(Guid), attributeValue);
-				return null;
-			}
-			catch (OverflowException)
-			{
-				Language4SerializationBehaviorSerializationMessages.InvalidPropertyValue(serializationContext, reader, MonikerAttributeName, typeof(Guid), attributeValue);
-				return null;
-			}
+			return moniker;
 		}
 		private void ConstructDerivedClassMonikersLookupTable(SerializationContext serializationContext, DomainDataDirectory domainDataDirectory)
 		{
@@ -3256,7 +3241,7 @@ namespace Company.Language4
 		#endregion
 		#region Write
 		/// <summary>
-		/// Write a moniker (the Id) of a AssociationClassRelationship link.
+		/// Write a moniker (named by its role players) of a AssociationClassRelationship link.
 		/// </summary>
 		/// <param name="serializationContext">Serialization context.</param>
 		/// <param name="element">Element to serialize as a moniker.</param>
@@ -3334,7 +3319,7 @@ namespace Company.Language4
 		#endregion
 		#region Moniker Write
 		/// <summary>
-		/// Calculate the qualified name (the Id) of a AssociationClassRelationship link.
+		/// Calculate the qualified name (named by its role players) of a AssociationClassRelationship link.
 		/// </summary>
 		/// <param name="directory">DomainXmlSerializerDirectory.</param>
 		/// <param name="element">Element to calculate name for.</param>
@@ -3349,7 +3334,10 @@ namespace Company.Language4
 				throw new ArgumentNullException("element");
 			AssociationClassRelationship instance = element as AssociationClassRelationship;
 			Debug.Assert(instance != null, "Expecting an instance of AssociationClassRelationship!");
-			return instance.Id.ToString("D", CultureInfo.CurrentCulture);
+			// The link is written in short form, without its Id: it is named by its role players.
+			DomainClassXmlSerializer sourceSerializer = directory.GetSerializer(instance.MultipleAssociation.GetDomainClass().Id);
+			DomainClassXmlSerializer targetSerializer = directory.GetSerializer(instance.AssociationClass.GetDomainClass().Id);
+			return string.Format(CultureInfo.CurrentCulture, "{0}->{1}", sourceSerializer.CalculateQualifiedName(directory, instance.MultipleAssociation), targetSerializer.CalculateQualifiedName(directory, instance.AssociationClass));
 		}
 		/// <summary>
 		/// Get the moniker qualifier location (links are monikerized by Id: none).
@@ -3525,7 +3513,7 @@ namespace Company.Language4
 			[DebuggerStepThrough]
 			get
 			{
-				return "Id";
+				return "name";
 			}
 		}
 		#endregion
@@ -3799,30 +3787,15 @@ namespace Company.Language4
 				Language4SerializationBehaviorSerializationMessages.MissingMoniker(serializationContext, reader, MonikerAttributeName);
 				return null;
 			}
-			try
+			Moniker moniker = new Moniker(new MonikerKey(attributeValue, relDomainClassId, Implementation.DomainClassId, partition.Store), partition.Store);
+			moniker.Location = serializationContext.Location;
+			IXmlLineInfo lineInfo = reader as IXmlLineInfo;
+			if (lineInfo != null)
 			{
-				Guid id = new Guid(attributeValue);
-				attributeValue = id.ToString("D", CultureInfo.CurrentCulture);
-				Moniker moniker = new Moniker(new MonikerKey(attributeValue, relDomainClassId, Implementation.DomainClassId, partition.Store), partition.Store);
-				moniker.Location = serializationContext.Location;
-				IXmlLineInfo lineInfo = reader as IXmlLineInfo;
-				if (lineInfo != null)
-				{
-					moniker.Line = lineInfo.LineNumber;
-					moniker.Column = lineInfo.LinePosition;
-				}
-				return moniker;
+				moniker.Line = lineInfo.LineNumber;
+				moniker.Column = lineInfo.LinePosition;
 			}
-			catch (FormatException)
-			{
-				Language4SerializationBehaviorSerializationMessages.InvalidPropertyValue(serializationContext, reader, MonikerAttributeName, typeof(Guid), attributeValue);
-				return null;
-			}
-			catch (OverflowException)
-			{
-				Language4SerializationBehaviorSerializationMessages.InvalidPropertyValue(serializationContext, reader, MonikerAttributeName, typeof(Guid), attributeValue);
-				return null;
-			}
+			return moniker;
 		}
 		private void ConstructDerivedClassMonikersLookupTable(SerializationContext serializationContext, DomainDataDirectory domainDataDirectory)
 		{
@@ -3851,7 +3824,7 @@ namespace Company.Language4
 		#endregion
 		#region Write
 		/// <summary>
-		/// Write a moniker (the Id) of a Implementation link.
+		/// Write a moniker (named by its role players) of a Implementation link.
 		/// </summary>
 		/// <param name="serializationContext">Serialization context.</param>
 		/// <param name="element">Element to serialize as a moniker.</param>
@@ -3929,7 +3902,7 @@ namespace Company.Language4
 		#endregion
 		#region Moniker Write
 		/// <summary>
-		/// Calculate the qualified name (the Id) of a Implementation link.
+		/// Calculate the qualified name (named by its role players) of a Implementation link.
 		/// </summary>
 		/// <param name="directory">DomainXmlSerializerDirectory.</param>
 		/// <param name="element">Element to calculate name for.</param>
@@ -3944,7 +3917,10 @@ namespace Company.Language4
 				throw new ArgumentNullException("element");
 			Implementation instance = element as Implementation;
 			Debug.Assert(instance != null, "Expecting an instance of Implementation!");
-			return instance.Id.ToString("D", CultureInfo.CurrentCulture);
+			// The link is written in short form, without its Id: it is named by its role players.
+			DomainClassXmlSerializer sourceSerializer = directory.GetSerializer(instance.Implement.GetDomainClass().Id);
+			DomainClassXmlSerializer targetSerializer = directory.GetSerializer(instance.Implementor.GetDomainClass().Id);
+			return string.Format(CultureInfo.CurrentCulture, "{0}->{1}", sourceSerializer.CalculateQualifiedName(directory, instance.Implement), targetSerializer.CalculateQualifiedName(directory, instance.Implementor));
 		}
 		/// <summary>
 		/// Get the moniker qualifier location (links are monikerized by Id: none).
@@ -4120,7 +4096,7 @@ namespace Company.Language4
 			[DebuggerStepThrough]
 			get
 			{
-				return "Id";
+				return "name";
 			}
 		}
 		#endregion
@@ -4394,30 +4370,15 @@ namespace Company.Language4
 				Language4SerializationBehaviorSerializationMessages.MissingMoniker(serializationContext, reader, MonikerAttributeName);
 				return null;
 			}
-			try
+			Moniker moniker = new Moniker(new MonikerKey(attributeValue, relDomainClassId, CommentReferencesSubjects.DomainClassId, partition.Store), partition.Store);
+			moniker.Location = serializationContext.Location;
+			IXmlLineInfo lineInfo = reader as IXmlLineInfo;
+			if (lineInfo != null)
 			{
-				Guid id = new Guid(attributeValue);
-				attributeValue = id.ToString("D", CultureInfo.CurrentCulture);
-				Moniker moniker = new Moniker(new MonikerKey(attributeValue, relDomainClassId, CommentReferencesSubjects.DomainClassId, partition.Store), partition.Store);
-				moniker.Location = serializationContext.Location;
-				IXmlLineInfo lineInfo = reader as IXmlLineInfo;
-				if (lineInfo != null)
-				{
-					moniker.Line = lineInfo.LineNumber;
-					moniker.Column = lineInfo.LinePosition;
-				}
-				return moniker;
+				moniker.Line = lineInfo.LineNumber;
+				moniker.Column = lineInfo.LinePosition;
 			}
-			catch (FormatException)
-			{
-				Language4SerializationBehaviorSerializationMessages.InvalidPropertyValue(serializationContext, reader, MonikerAttributeName, typeof(Guid), attributeValue);
-				return null;
-			}
-			catch (OverflowException)
-			{
-				Language4SerializationBehaviorSerializationMessages.InvalidPropertyValue(serializationContext, reader, MonikerAttributeName, typeof(Guid), attributeValue);
-				return null;
-			}
+			return moniker;
 		}
 		private void ConstructDerivedClassMonikersLookupTable(SerializationContext serializationContext, DomainDataDirectory domainDataDirectory)
 		{
@@ -4446,7 +4407,7 @@ namespace Company.Language4
 		#endregion
 		#region Write
 		/// <summary>
-		/// Write a moniker (the Id) of a CommentReferencesSubjects link.
+		/// Write a moniker (named by its role players) of a CommentReferencesSubjects link.
 		/// </summary>
 		/// <param name="serializationContext">Serialization context.</param>
 		/// <param name="element">Element to serialize as a moniker.</param>
@@ -4524,7 +4485,7 @@ namespace Company.Language4
 		#endregion
 		#region Moniker Write
 		/// <summary>
-		/// Calculate the qualified name (the Id) of a CommentReferencesSubjects link.
+		/// Calculate the qualified name (named by its role players) of a CommentReferencesSubjects link.
 		/// </summary>
 		/// <param name="directory">DomainXmlSerializerDirectory.</param>
 		/// <param name="element">Element to calculate name for.</param>
@@ -4539,7 +4500,10 @@ namespace Company.Language4
 				throw new ArgumentNullException("element");
 			CommentReferencesSubjects instance = element as CommentReferencesSubjects;
 			Debug.Assert(instance != null, "Expecting an instance of CommentReferencesSubjects!");
-			return instance.Id.ToString("D", CultureInfo.CurrentCulture);
+			// The link is written in short form, without its Id: it is named by its role players.
+			DomainClassXmlSerializer sourceSerializer = directory.GetSerializer(instance.Comment.GetDomainClass().Id);
+			DomainClassXmlSerializer targetSerializer = directory.GetSerializer(instance.Subject.GetDomainClass().Id);
+			return string.Format(CultureInfo.CurrentCulture, "{0}->{1}", sourceSerializer.CalculateQualifiedName(directory, instance.Comment), targetSerializer.CalculateQualifiedName(directory, instance.Subject));
 		}
 		/// <summary>
 		/// Get the moniker qualifier location (links are monikerized by Id: none).

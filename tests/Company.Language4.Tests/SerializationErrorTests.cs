@@ -1,0 +1,38 @@
+using System.IO;
+using System.Linq;
+using Microsoft.VisualStudio.Modeling;
+using Xunit;
+
+namespace Company.Language4.Tests
+{
+	/// <summary>
+	/// Bad input to the load gives messages rather than a crash; errors fail the load, recoverable input only warns.
+	/// </summary>
+	public class SerializationErrorTests
+	{
+		[Theory]
+		[InlineData("<modelClassMoniker name=\"/Sample/Address\" />", "<modelClassMoniker name=\"/Sample/Nowhere\" />", SerializationMessageKind.Error, "Nowhere")]
+		[InlineData("<modelClass Id=\"1d024b62-0fd4-407a-8308-1ef7f35bccf3\" name=\"Address\" />", "<modelClass name=\"Address\" />", SerializationMessageKind.Warning, "Id")]
+		[InlineData("isAbstract=\"Abstract\"", "isAbstract=\"Sometimes\"", SerializationMessageKind.Warning, "Sometimes")]
+		[InlineData("<modelClass Id=\"1d024b62-0fd4-407a-8308-1ef7f35bccf3\" name=\"Address\" />", "<modelClass Id=\"1d024b62-0fd4-407a-8308-1ef7f35bccf3\" name=\"Address\"><bogus /></modelClass>", SerializationMessageKind.Warning, "bogus")]
+		[InlineData("<modelRoot", "not xml <modelRoot", SerializationMessageKind.Error, "")]
+		public void BadInputGivesMessages(string original, string replacement, SerializationMessageKind kind, string mentioned)
+		{
+			string text = File.ReadAllText(TestModels.SampleModelPath);
+			Assert.Contains(original, text);
+			string file = Path.Combine(TestModels.TempDirectory(), "Bad.mydsl4");
+			File.WriteAllText(file, text.Replace(original, replacement));
+
+			SerializationResult result = new SerializationResult();
+			ModelRoot root = Language4SerializationHelper.Instance.LoadModel(result, TestModels.NewStore(), file, null, null, null);
+
+			SerializationMessage message = Assert.Single(result);
+			Assert.Equal(kind, message.Kind);
+			Assert.Contains(mentioned, message.Message);
+			Assert.Equal(file, message.Location);
+			Assert.True(message.Line > 0);
+			Assert.Equal(kind == SerializationMessageKind.Error, result.Failed);
+			Assert.Equal(kind == SerializationMessageKind.Error, root == null);
+		}
+	}
+}
