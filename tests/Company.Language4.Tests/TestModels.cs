@@ -1,6 +1,10 @@
 using System;
 using System.IO;
 using Microsoft.VisualStudio.Modeling;
+using Xunit;
+
+// The designer runs on one (UI) thread: its generated code fills static caches lazily, without locks.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Company.Language4.Tests
 {
