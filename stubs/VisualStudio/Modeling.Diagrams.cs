@@ -850,7 +850,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 			for (int cell = 0; ; cell++)
 			{
 				RectangleD bounds = new RectangleD(0.5 + (cell % 4) * 2.5, 0.5 + (cell / 4) * 2.5, shape.DefaultSize.Width, shape.DefaultSize.Height);
-				if (!taken.Any(t => t.Contains(bounds.Center)))
+				if (!taken.Any(t => t.X < bounds.X + bounds.Width && bounds.X < t.X + t.Width && t.Y < bounds.Y + bounds.Height && bounds.Y < t.Y + t.Height))
 				{
 					shape.AbsoluteBounds = bounds;
 					return;
@@ -1137,7 +1137,9 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 					List<string> lines = shape.Decorators.Select(d => (d.Field as TextField) == null ? null : ((TextField)d.Field).GetDisplayText(shape)).Where(t => !string.IsNullOrEmpty(t)).ToList();
 					foreach (ElementListCompartment compartment in shape.NestedChildShapes.OfType<ElementListCompartment>())
 					{
-						lines.Add("-- " + compartment.Name);
+						float y = r.Y + (lines.Count + 0.2f) * font.GetHeight(g);
+						g.DrawLine(Pens.Gray, r.X, y, r.Right, y);
+						lines.Add(string.Empty);
 						lines.AddRange(compartment.ItemTexts);
 					}
 					g.DrawString(string.Join(Environment.NewLine, lines.ToArray()), font, Brushes.Black, r);

@@ -487,6 +487,8 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 	/// </summary>
 	public abstract class ModelingEditorFactory : IVsEditorFactory
 	{
+		private const int E_FAIL = unchecked((int)0x80004005);
+
 		protected ModelingEditorFactory(IServiceProvider serviceProvider)
 		{
 			this.ServiceProvider = serviceProvider;
@@ -511,13 +513,24 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 			data.Hierarchy = hierarchy;
 			data.ItemId = itemId;
 			data.Initialize(null);
-			data.LoadDocData(fileName);
+			docData = data;
+			try
+			{
+				data.LoadDocData(fileName);
+			}
+			catch (InvalidOperationException ex)
+			{
+				// The shell reports a document that cannot be opened in its error list.
+				data.AddErrorListItem(new SimpleErrorListItem(ex.Message, fileName, TaskPriority.High, TaskErrorCategory.Error));
+				docView = null;
+				editorCaption = null;
+				return E_FAIL;
+			}
 			ModelingDocView view = this.CreateDocView(data, string.Empty, out editorCaption);
 			if (!view.InitializeView())
 			{
 				throw new InvalidOperationException("The view cannot show " + fileName + ".");
 			}
-			docData = data;
 			docView = view;
 			return VSConstants.S_OK;
 		}
@@ -598,6 +611,11 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 		public virtual void Show()
 		{
 			this.IsVisible = true;
+			if (!this.Window.IsHandleCreated)
+			{
+				// The window exists from now on, so that its controls raise their events.
+				IntPtr handle = this.Window.Handle;
+			}
 		}
 	}
 

@@ -16,6 +16,7 @@ namespace Microsoft.VisualStudio.Modeling.Validation
 		Save = 2,
 		Menu = 4,
 		Custom = 8,
+		Load = 16,
 	}
 
 	public enum ValidationState

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Microsoft.VisualStudio.Modeling;
 using Xunit;
 
@@ -12,16 +13,16 @@ namespace Company.Language4.Tests
 	{
 		[Theory]
 		[InlineData("<modelClassMoniker name=\"/Sample/Address\" />", "<modelClassMoniker name=\"/Sample/Nowhere\" />", SerializationMessageKind.Error, "Nowhere")]
-		[InlineData("<modelClass Id=\"1d024b62-0fd4-407a-8308-1ef7f35bccf3\" name=\"Address\" />", "<modelClass name=\"Address\" />", SerializationMessageKind.Warning, "Id")]
+		[InlineData("<modelClass Id=\"[^\"]*\" name=\"Address\" />", "<modelClass name=\"Address\" />", SerializationMessageKind.Warning, "Id")]
 		[InlineData("isAbstract=\"Abstract\"", "isAbstract=\"Sometimes\"", SerializationMessageKind.Warning, "Sometimes")]
-		[InlineData("<modelClass Id=\"1d024b62-0fd4-407a-8308-1ef7f35bccf3\" name=\"Address\" />", "<modelClass Id=\"1d024b62-0fd4-407a-8308-1ef7f35bccf3\" name=\"Address\"><bogus /></modelClass>", SerializationMessageKind.Warning, "bogus")]
+		[InlineData("name=\"Address\" />", "name=\"Address\"><bogus /></modelClass>", SerializationMessageKind.Warning, "bogus")]
 		[InlineData("<modelRoot", "not xml <modelRoot", SerializationMessageKind.Error, "")]
 		public void BadInputGivesMessages(string original, string replacement, SerializationMessageKind kind, string mentioned)
 		{
 			string text = File.ReadAllText(TestModels.SampleModelPath);
-			Assert.Contains(original, text);
+			Assert.Single(Regex.Matches(text, original));
 			string file = Path.Combine(TestModels.TempDirectory(), "Bad.mydsl4");
-			File.WriteAllText(file, text.Replace(original, replacement));
+			File.WriteAllText(file, Regex.Replace(text, original, replacement));
 
 			SerializationResult result = new SerializationResult();
 			ModelRoot root = Language4SerializationHelper.Instance.LoadModel(result, TestModels.NewStore(), file, null, null, null);
