@@ -272,12 +272,6 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 			PenSettings settings;
 			return this.pens.TryGetValue(id.Name, out settings) ? settings : new PenSettings();
 		}
-
-		public BrushSettings GetBrushSettings(StyleSetResourceId id)
-		{
-			BrushSettings settings;
-			return this.brushes.TryGetValue(id.Name, out settings) ? settings : new BrushSettings { Color = Color.White };
-		}
 	}
 
 	public static class ImageHelper
