@@ -49,7 +49,7 @@ namespace Company.Language4.Tests
 			Language4Diagram diagram = (Language4Diagram)PresentationViewsSubject.GetPresentation(root).Single();
 			SerializationResult saved = new SerializationResult();
 			Language4SerializationHelper.Instance.SaveModelAndDiagram(saved, root, copy, diagram, copy + ".diagram", loaded.Encoding, false);
-			Assert.Equal(File.ReadAllText(sample), File.ReadAllText(copy));
+			Assert.Equal(File.ReadAllBytes(sample), File.ReadAllBytes(copy));
 			Assert.Equal(File.ReadAllText(sample + ".diagram"), File.ReadAllText(copy + ".diagram"));
 		}
 

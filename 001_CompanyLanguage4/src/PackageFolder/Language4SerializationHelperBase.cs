@@ -199,7 +199,9 @@ namespace Company.Language4
 					streamReader.Peek();
 					if (serializationResult.Encoding == null)
 					{
-						serializationResult.Encoding = streamReader.CurrentEncoding;
+						// A UTF-8 file without a byte order mark is saved again without one.
+						bool hasPreamble = streamReader.BaseStream.Length >= 3 && File.ReadAllBytes(fileName)[0] == 0xEF;
+						serializationResult.Encoding = streamReader.CurrentEncoding is UTF8Encoding && !hasPreamble ? new UTF8Encoding(false) : streamReader.CurrentEncoding;
 					}
 					using (XmlReader reader = XmlReader.Create(streamReader, new XmlReaderSettings { IgnoreWhitespace = true, IgnoreComments = true }))
 					{
