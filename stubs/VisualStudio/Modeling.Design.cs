@@ -16,10 +16,7 @@ namespace Microsoft.VisualStudio.Modeling.Design
 	{
 		public DisplayNameResourceAttribute(string resourceId, Type resourceType, string resourceBaseName)
 		{
-			this.ResourceId = resourceId;
 		}
-
-		public string ResourceId { get; private set; }
 	}
 
 	[AttributeUsage(AttributeTargets.All)]
@@ -27,10 +24,7 @@ namespace Microsoft.VisualStudio.Modeling.Design
 	{
 		public DescriptionResourceAttribute(string resourceId, Type resourceType, string resourceBaseName)
 		{
-			this.ResourceId = resourceId;
 		}
-
-		public string ResourceId { get; private set; }
 	}
 
 	/// <summary>

@@ -222,13 +222,11 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 	{
 		public static readonly StyleSetResourceId ConnectionLine = new StyleSetResourceId("ConnectionLine");
 		public static readonly StyleSetResourceId ConnectionLineDecorator = new StyleSetResourceId("ConnectionLineDecorator");
-		public static readonly StyleSetResourceId ShapeOutline = new StyleSetResourceId("ShapeOutline");
 	}
 
 	public static class DiagramBrushes
 	{
 		public static readonly StyleSetResourceId ConnectionLineDecorator = new StyleSetResourceId("ConnectionLineDecorator");
-		public static readonly StyleSetResourceId ShapeBackground = new StyleSetResourceId("ShapeBackground");
 	}
 
 	public class PenSettings
@@ -385,17 +383,14 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 	/// </summary>
 	public sealed class LinkDecorator
 	{
-		public static readonly LinkDecorator DecoratorEmptyArrow = new LinkDecorator("EmptyArrow");
-		public static readonly LinkDecorator DecoratorHollowArrow = new LinkDecorator("HollowArrow");
-		public static readonly LinkDecorator DecoratorEmptyDiamond = new LinkDecorator("EmptyDiamond");
-		public static readonly LinkDecorator DecoratorFilledDiamond = new LinkDecorator("FilledDiamond");
+		public static readonly LinkDecorator DecoratorEmptyArrow = new LinkDecorator();
+		public static readonly LinkDecorator DecoratorHollowArrow = new LinkDecorator();
+		public static readonly LinkDecorator DecoratorEmptyDiamond = new LinkDecorator();
+		public static readonly LinkDecorator DecoratorFilledDiamond = new LinkDecorator();
 
-		private LinkDecorator(string name)
+		private LinkDecorator()
 		{
-			this.Name = name;
 		}
-
-		public string Name { get; private set; }
 	}
 
 	#endregion
@@ -711,9 +706,6 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		{
 		}
 
-		public LinkDecorator DecoratorFrom { get; private set; }
-		public LinkDecorator DecoratorTo { get; private set; }
-
 		public NodeShape FromShape
 		{
 			get { return this.fromShape; }
@@ -730,8 +722,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 
 		protected void SetDecorators(LinkDecorator decoratorFrom, SizeD fromSize, LinkDecorator decoratorTo, SizeD toSize, bool notifyChange)
 		{
-			this.DecoratorFrom = decoratorFrom;
-			this.DecoratorTo = decoratorTo;
+			// The plain drawing shows connectors as lines without end marks.
 		}
 
 		/// <summary>

@@ -101,28 +101,22 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 	{
 		public ProvideStaticToolboxItemAttribute(string tabId, string displayName, string itemId, string formats, string helpKeyword, string bitmap, int transparentColor)
 		{
-			this.TabId = tabId;
 			this.ItemId = itemId;
-			this.Formats = formats;
 		}
 
-		public string TabId { get; private set; }
 		public string ItemId { get; private set; }
-		public string Formats { get; private set; }
 	}
 
 	public sealed class ProvideStaticToolboxGroupAttribute : RegistrationAttribute
 	{
-		public ProvideStaticToolboxGroupAttribute(string displayName, string groupId) { this.GroupId = groupId; }
-		public string GroupId { get; private set; }
+		public ProvideStaticToolboxGroupAttribute(string displayName, string groupId) { }
 	}
 
 	public enum RelatedFileType { FileName }
 
 	public sealed class ProvideRelatedFileAttribute : RegistrationAttribute
 	{
-		public ProvideRelatedFileAttribute(string primaryExtension, string relatedExtension) { this.RelatedExtension = relatedExtension; }
-		public string RelatedExtension { get; private set; }
+		public ProvideRelatedFileAttribute(string primaryExtension, string relatedExtension) { }
 		public string ProjectSystem { get; set; }
 		public RelatedFileType FileOptions { get; set; }
 	}
@@ -133,8 +127,7 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 
 	public sealed class ProvideXmlEditorChooserBlockSxSWithXmlEditorAttribute : RegistrationAttribute
 	{
-		public ProvideXmlEditorChooserBlockSxSWithXmlEditorAttribute(string name, Type factoryType) { this.FactoryType = factoryType; }
-		public Type FactoryType { get; private set; }
+		public ProvideXmlEditorChooserBlockSxSWithXmlEditorAttribute(string name, Type factoryType) { }
 	}
 
 	#endregion

@@ -29,10 +29,7 @@ namespace Microsoft.VisualStudio.Modeling.Validation
 	{
 		public ValidationStateAttribute(ValidationState state)
 		{
-			this.State = state;
 		}
-
-		public ValidationState State { get; private set; }
 	}
 
 	[AttributeUsage(AttributeTargets.Method)]

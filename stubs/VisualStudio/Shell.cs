@@ -101,14 +101,12 @@ namespace Microsoft.VisualStudio.Shell
 
 	public sealed class DefaultRegistryRootAttribute : RegistrationAttribute
 	{
-		public DefaultRegistryRootAttribute(string root) { this.Root = root; }
-		public string Root { get; private set; }
+		public DefaultRegistryRootAttribute(string root) { }
 	}
 
 	public sealed class ProvideEditorFactoryAttribute : RegistrationAttribute
 	{
-		public ProvideEditorFactoryAttribute(Type factoryType, short nameResourceId) { this.FactoryType = factoryType; }
-		public Type FactoryType { get; private set; }
+		public ProvideEditorFactoryAttribute(Type factoryType, short nameResourceId) { }
 		public __VSEDITORTRUSTLEVEL TrustLevel { get; set; }
 	}
 
@@ -136,8 +134,7 @@ namespace Microsoft.VisualStudio.Shell
 
 	public sealed class ProvideToolWindowAttribute : RegistrationAttribute
 	{
-		public ProvideToolWindowAttribute(Type toolType) { this.ToolType = toolType; }
-		public Type ToolType { get; private set; }
+		public ProvideToolWindowAttribute(Type toolType) { }
 		public bool MultiInstances { get; set; }
 		public VsDockStyle Style { get; set; }
 		public ToolWindowOrientation Orientation { get; set; }
@@ -146,19 +143,16 @@ namespace Microsoft.VisualStudio.Shell
 
 	public sealed class ProvideToolWindowVisibilityAttribute : RegistrationAttribute
 	{
-		public ProvideToolWindowVisibilityAttribute(Type toolWindowType, string commandUIGuid) { this.ToolWindowType = toolWindowType; }
-		public Type ToolWindowType { get; private set; }
+		public ProvideToolWindowVisibilityAttribute(Type toolWindowType, string commandUIGuid) { }
 	}
 
 	public sealed class ProvideMenuResourceAttribute : RegistrationAttribute
 	{
-		public ProvideMenuResourceAttribute(string resourceId, int version) { this.ResourceId = resourceId; }
-		public string ResourceId { get; private set; }
+		public ProvideMenuResourceAttribute(string resourceId, int version) { }
 	}
 
 	public sealed class ProvideToolboxItemsAttribute : RegistrationAttribute
 	{
-		public ProvideToolboxItemsAttribute(int version) { this.Version = version; }
-		public int Version { get; private set; }
+		public ProvideToolboxItemsAttribute(int version) { }
 	}
 }
