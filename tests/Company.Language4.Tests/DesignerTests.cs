@@ -109,7 +109,7 @@ namespace Company.Language4.Tests
 			view.SetSelectedComponents(null);
 			Assert.True(Program.Invoke(this.package, StandardCommands.Paste));
 			ModelClass copy = root.Types.OfType<ModelClass>().Last();
-			Assert.Equal("Order", copy.Name);
+			Assert.Equal("Order1", copy.Name);
 			Assert.Equal("Pay", copy.Operations.Single().Name);
 			Assert.Single(PresentationViewsSubject.GetPresentation(copy).OfType<ClassShape>());
 

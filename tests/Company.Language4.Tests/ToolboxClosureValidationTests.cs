@@ -60,10 +60,12 @@ namespace Company.Language4.Tests
 			Change(store, () =>
 			{
 				root.MergeElementGroupPrototype(ToolboxItem(package, "Company.Language4.ModelClassToolboxItem").Prototype);
+				root.MergeElementGroupPrototype(ToolboxItem(package, "Company.Language4.ModelClassToolboxItem").Prototype);
 				root.MergeElementGroupPrototype(ToolboxItem(package, "Company.Language4.ModelInterfaceToolboxItem").Prototype);
 				root.MergeElementGroupPrototype(ToolboxItem(package, "Company.Language4.CommentToolboxItem").Prototype);
 			});
-			ModelClass modelClass = root.Types.OfType<ModelClass>().Single();
+			Assert.Equal(new[] { "ModelClass1", "ModelClass2" }, root.Types.OfType<ModelClass>().Select(c => c.Name));
+			ModelClass modelClass = root.Types.OfType<ModelClass>().First();
 			ModelInterface modelInterface = root.Types.OfType<ModelInterface>().Single();
 			Change(store, () =>
 			{
@@ -129,7 +131,7 @@ namespace Company.Language4.Tests
 
 			Change(store, () => root.MergeElementGroupPrototype(group.CreatePrototype()));
 			ModelClass copy = (ModelClass)root.Types.Last();
-			Assert.Equal("Order", copy.Name);
+			Assert.Equal("Order1", copy.Name);
 			Assert.Equal("number", copy.Attributes.Single().Name);
 			Assert.Equal("void Pay()", copy.Operations.Single().Signature);
 			Assert.Empty(copy.Subclasses);
