@@ -199,9 +199,7 @@ namespace Company.Language4
 					streamReader.Peek();
 					if (serializationResult.Encoding == null)
 					{
-						// A UTF-8 file without a byte order mark is saved again without one.
-						bool hasPreamble = streamReader.BaseStream.Length >= 3 && File.ReadAllBytes(fileName)[0] == 0xEF;
-						serializationResult.Encoding = streamReader.CurrentEncoding is UTF8Encoding && !hasPreamble ? new UTF8Encoding(false) : streamReader.CurrentEncoding;
+						serializationResult.Encoding = streamReader.CurrentEncoding;
 					}
 					using (XmlReader reader = XmlReader.Create(streamReader, new XmlReaderSettings { IgnoreWhitespace = true, IgnoreComments = true }))
 					{

@@ -82,22 +82,6 @@ namespace Company.Language4
 			}
 		}
 		/// <summary>
-		/// Static getter for role ModelRoot.
-		/// </summary>
-		[global::System.Diagnostics.DebuggerStepThrough]
-		public static global::Company.Language4.ModelRoot GetModelRoot(global::Company.Language4.Comment element)
-		{
-			return Microsoft.VisualStudio.Modeling.DomainRoleInfo.GetLinkedElement(element, global::Company.Language4.ModelRootHasComments.CommentDomainRoleId) as global::Company.Language4.ModelRoot;
-		}
-		/// <summary>
-		/// Static setter for role ModelRoot.
-		/// </summary>
-		[global::System.Diagnostics.DebuggerStepThrough]
-		public static void SetModelRoot(global::Company.Language4.Comment element, global::Company.Language4.ModelRoot newModelRoot)
-		{
-			Microsoft.VisualStudio.Modeling.DomainRoleInfo.SetLinkedElement(element, global::Company.Language4.ModelRootHasComments.CommentDomainRoleId, newModelRoot);
-		}
-		/// <summary>
 		/// RoleId for ModelRoot.
 		/// </summary>
 		public static readonly System.Guid ModelRootDomainRoleId = new System.Guid(0xc67e0a13,0xc287,0x4dc6,0xbf,0x15,0x56,0xc8,0xc0,0xf2,0xaf,0x33);
@@ -125,14 +109,6 @@ namespace Company.Language4
 			}
 		}
 		/// <summary>
-		/// Static getter for role Comment.
-		/// </summary>
-		[global::System.Diagnostics.DebuggerStepThrough]
-		public static Microsoft.VisualStudio.Modeling.LinkedElementCollection<global::Company.Language4.Comment> GetComments(global::Company.Language4.ModelRoot element)
-		{
-			return Microsoft.VisualStudio.Modeling.ModelElement.GetRoleCollection<Microsoft.VisualStudio.Modeling.LinkedElementCollection<global::Company.Language4.Comment>, global::Company.Language4.Comment>(element, global::Company.Language4.ModelRootHasComments.ModelRootDomainRoleId);
-		}
-		/// <summary>
 		/// RoleId for Comment.
 		/// </summary>
 		public static readonly System.Guid CommentDomainRoleId = new System.Guid(0xd5ab45b6,0xcf57,0x482c,0xab,0x4e,0x04,0x27,0xa0,0x14,0x68,0xb3);
@@ -155,19 +131,6 @@ namespace Company.Language4
 		public static global::System.Collections.ObjectModel.ReadOnlyCollection<global::Company.Language4.ModelRootHasComments> GetLinksToComments(global::Company.Language4.ModelRoot modelRootInstance)
 		{
 			return Microsoft.VisualStudio.Modeling.DomainRoleInfo.GetElementLinks<global::Company.Language4.ModelRootHasComments>(modelRootInstance, global::Company.Language4.ModelRootHasComments.ModelRootDomainRoleId);
-		}
-		/// <summary>
-		/// Get all instances of ModelRootHasComments that link to fromModelRootInstance.
-		/// </summary>
-		/// <param name="commentInstance">Comment instance to use as target of the link.</param>
-		/// <returns>Instance of ModelRootHasComments. Null if no instances exist.</returns>
-		[global::System.Diagnostics.DebuggerStepThrough]
-		public static global::Company.Language4.ModelRootHasComments GetLinkToModelRoot(global::Company.Language4.Comment commentInstance)
-		{
-			global::System.Collections.Generic.IList<global::Company.Language4.ModelRootHasComments> linksToSelf =
-				Microsoft.VisualStudio.Modeling.DomainRoleInfo.GetElementLinks<global::Company.Language4.ModelRootHasComments>(commentInstance, global::Company.Language4.ModelRootHasComments.CommentDomainRoleId);
-			System.Diagnostics.Debug.Assert(linksToSelf.Count <= 1, "Multiplicity of Comment not obeyed.");
-			return ((linksToSelf.Count == 0) ? null : linksToSelf[0]);
 		}
 		/// <summary>
 		/// Get all instances of ModelRootHasComments that relate sourceInstance and targetInstance.
@@ -195,32 +158,6 @@ namespace Company.Language4
 				}
 			}
 			return returnList.AsReadOnly();
-		}
-		/// <summary>
-		/// Get the instance of ModelRootHasComments that relates sourceInstance and targetInstance.
-		/// </summary>
-		/// <param name="source">ModelRoot used as source for the link search.</param>
-		/// <param name="target">Comment used as target for the link search.</param>
-		/// <returns>Instance of ModelRootHasComments link. Null is returned if the instance is not found.</returns>
-		/// <devdoc>
-		/// Searches the links attached to the source and returns the instance
-		/// based on the target being the same as the link's target. This method
-		/// does a linear search using the Equals() method for comparison on each
-		/// member.
-		/// </devdoc>
-		[global::System.Diagnostics.DebuggerStepThrough]
-		public static global::Company.Language4.ModelRootHasComments GetLink(global::Company.Language4.ModelRoot source, global::Company.Language4.Comment target)
-		{
-			global::System.Collections.Generic.IList<global::Company.Language4.ModelRootHasComments> mainList =
-				Microsoft.VisualStudio.Modeling.DomainRoleInfo.GetElementLinks<global::Company.Language4.ModelRootHasComments>(source, global::Company.Language4.ModelRootHasComments.ModelRootDomainRoleId);
-			foreach (global::Company.Language4.ModelRootHasComments item in mainList)
-			{
-				if (target.Equals(item.Comment))
-				{
-					return item;
-				}
-			}
-			return null;
 		}
 		#endregion
 	}

@@ -113,36 +113,6 @@ namespace Company.Language4
 				global::Microsoft.VisualStudio.Modeling.DomainRoleInfo.SetRolePlayer(this, global::Company.Language4.ClassHasOperations.ModelClassDomainRoleId, value);
 			}
 		}
-		/// <summary>
-		/// Gets the element which plays the role ModelClass from relationship ClassHasOperations for the Operation element.
-		/// </summary>
-		/// <param name="element">The Operation element of a ClassHasOperations relationship.</param>
-		/// <returns>The ModelClass which points from the specified Operation element via ClassHasOperations.</returns>
-		[DebuggerStepThrough]
-		public static global::Company.Language4.ModelClass GetModelClass(global::Company.Language4.ClassOperation element)
-		{
-			return global::Microsoft.VisualStudio.Modeling.DomainRoleInfo.GetLinkedElement(element, global::Company.Language4.ClassHasOperations.OperationDomainRoleId) as global::Company.Language4.ModelClass;
-		}
-		/// <summary>
-		/// Sets the element which plays the ModelClass role for the specified Operation element.
-		/// </summary>
-		/// <param name="element">The Operation instance which plays the Operation role of ModelClass.</param>
-		/// <param name="newModelClass">The newModelClass which plays the ModelClass role of Operation.</param>
-		[DebuggerStepThrough]
-		public static void SetModelClass(global::Company.Language4.ClassOperation element, global::Company.Language4.ModelClass newModelClass)
-		{
-			global::Microsoft.VisualStudio.Modeling.DomainRoleInfo.SetLinkedElement((global::Microsoft.VisualStudio.Modeling.ModelElement)element, global::Company.Language4.ClassHasOperations.OperationDomainRoleId, (global::Microsoft.VisualStudio.Modeling.ModelElement)newModelClass);
-		}
-		/// <summary>
-		/// Gets the collection of Operations (ClassHasOperations relationships) pointing to ModelClass via the ModelClass role.
-		/// </summary>
-		/// <param name="element">The ModelClass element of a ClassHasOperations relationship.</param>
-		/// <returns>The collection of all ClassHasOperations relationship targets of the specified element.</returns>
-		[DebuggerStepThrough]
-		public static global::Microsoft.VisualStudio.Modeling.LinkedElementCollection<global::Company.Language4.ClassOperation> GetOperations(global::Company.Language4.ModelClass element)
-		{
-			return global::Microsoft.VisualStudio.Modeling.ModelElement.GetRoleCollection<global::Microsoft.VisualStudio.Modeling.LinkedElementCollection<global::Company.Language4.ClassOperation>, global::Company.Language4.ClassOperation>(element, global::Company.Language4.ClassHasOperations.ModelClassDomainRoleId);
-		}
 		#endregion //Accessor methods for ModelClass
 		#region Accessor methods for Operation
 
@@ -181,29 +151,6 @@ namespace Company.Language4
 		}
 		#endregion //Static helper methods for source role
 
-		#region Static helper methods for target role
-
-		/// <summary>
-		/// Finds the ClassHasOperations relationship pointing to this instance of Operation.
-		/// </summary>
-		/// <param name="operationInstance">The target element of a ClassHasOperations relationship.</param>
-		/// <returns>The ClassHasOperations relationship which points to this element, or null if there is none.</returns>
-		[DebuggerStepThrough]
-		public static global::Company.Language4.ClassHasOperations GetLinkToModelClass(global::Company.Language4.ClassOperation operationInstance)
-		{
-			global::System.Collections.Generic.IList<global::Company.Language4.ClassHasOperations> links = global::Microsoft.VisualStudio.Modeling.DomainRoleInfo.GetElementLinks<global::Company.Language4.ClassHasOperations>(operationInstance, global::Company.Language4.ClassHasOperations.OperationDomainRoleId);
-			global::System.Diagnostics.Debug.Assert(links.Count <= 1, "Multiplicity of Operation not obeyed.");
-			if (links.Count == 0)
-			{
-				return null;
-			}
-			else
-			{
-				return links[0];
-			}
-		}
-		#endregion //Static helper methods for target role
-
 		#region Static helper methods for finding relationships
 
 		/// <summary>
@@ -225,25 +172,6 @@ namespace Company.Language4
 				}
 			}
 			return links.AsReadOnly();
-		}
-		/// <summary>
-		/// Finds an instance of ClassHasOperations from source to target.
-		/// </summary>
-		/// <param name="source">Source of a ClassHasOperations relationship.</param>
-		/// <param name="target">Target of a ClassHasOperations relationship.</param>
-		/// <returns>The instance of ClassHasOperations which point from source to target.</returns>
-		[DebuggerStepThrough]
-		public static global::Company.Language4.ClassHasOperations GetLink(global::Company.Language4.ModelClass source, global::Company.Language4.ClassOperation target)
-		{
-			global::System.Collections.Generic.IList<global::Company.Language4.ClassHasOperations> sourceModelClasss = global::Microsoft.VisualStudio.Modeling.DomainRoleInfo.GetElementLinks<global::Company.Language4.ClassHasOperations>(source, global::Company.Language4.ClassHasOperations.ModelClassDomainRoleId);
-			foreach (global::Company.Language4.ClassHasOperations link in sourceModelClasss)
-			{
-				if (target.Equals(link.Operation))
-				{
-					return link;
-				}
-			}
-			return null;
 		}
 		#endregion //Static helper methods for finding relationships
 	}
