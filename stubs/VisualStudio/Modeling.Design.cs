@@ -36,22 +36,16 @@ namespace Microsoft.VisualStudio.Modeling.Design
 		public ModelingToolboxItem(string id, int position, string displayName, Bitmap bitmap, string tabNameId, string tabName, string contextSensitiveHelpKeyword, string description, ElementGroupPrototype prototype, params ToolboxItemFilterAttribute[] filters)
 		{
 			this.Id = id;
-			this.Position = position;
 			this.DisplayName = displayName;
 			this.Bitmap = bitmap;
-			this.TabNameId = tabNameId;
 			this.TabName = tabName;
-			this.ContextSensitiveHelpKeyword = contextSensitiveHelpKeyword;
 			this.Description = description;
 			this.Prototype = prototype;
 			this.Filter = filters;
 		}
 
 		public string Id { get; private set; }
-		public int Position { get; private set; }
-		public string TabNameId { get; private set; }
 		public string TabName { get; private set; }
-		public string ContextSensitiveHelpKeyword { get; private set; }
 		public ElementGroupPrototype Prototype { get; private set; }
 
 		/// <summary>

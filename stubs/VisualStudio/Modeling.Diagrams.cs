@@ -253,7 +253,6 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 	public class StyleSet
 	{
 		private readonly Dictionary<string, PenSettings> pens = new Dictionary<string, PenSettings>();
-		private readonly Dictionary<string, BrushSettings> brushes = new Dictionary<string, BrushSettings>();
 
 		public void OverridePen(StyleSetResourceId id, PenSettings settings)
 		{
@@ -262,7 +261,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 
 		public void OverrideBrush(StyleSetResourceId id, BrushSettings settings)
 		{
-			this.brushes[id.Name] = new BrushSettings { Color = settings.Color };
+			// The plain drawing fills every shape alike.
 		}
 
 		public PenSettings GetPenSettings(StyleSetResourceId id)
@@ -359,10 +358,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		public ConnectorDecorator(ShapeField field, ConnectorDecoratorPosition position, PointD offset)
 			: base(field)
 		{
-			this.Position = position;
 		}
-
-		public ConnectorDecoratorPosition Position { get; private set; }
 	}
 
 	public enum ShapeDecoratorPosition { InnerTopCenter, Center }
@@ -372,10 +368,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		public ShapeDecorator(ShapeField field, ShapeDecoratorPosition position, PointD offset)
 			: base(field)
 		{
-			this.Position = position;
 		}
-
-		public ShapeDecoratorPosition Position { get; private set; }
 	}
 
 	/// <summary>
@@ -554,8 +547,6 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 			: base(partition, propertyAssignments)
 		{
 		}
-
-		public virtual Image Image { get { return null; } }
 	}
 
 	/// <summary>
@@ -606,7 +597,6 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 	[DomainObjectId("2b4d4a3c-0c0b-4bb4-9d3a-6a1c0c1f0016")]
 	public class ElementListCompartment : Compartment
 	{
-		private readonly List<ModelElement> items = new List<ModelElement>();
 		private readonly List<string> itemTexts = new List<string>();
 
 		public ElementListCompartment(Partition partition, params PropertyAssignment[] propertyAssignments)
@@ -615,18 +605,14 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		}
 
 		public string Name { get; set; }
-		public ReadOnlyCollection<ModelElement> Items { get { return this.items.AsReadOnly(); } }
 		public ReadOnlyCollection<string> ItemTexts { get { return this.itemTexts.AsReadOnly(); } }
 
 		internal void SetItems(IEnumerable<ModelElement> elements, Func<ModelElement, string> text)
 		{
-			List<ModelElement> oldItems = this.items.ToList();
 			List<string> oldTexts = this.itemTexts.ToList();
-			this.items.Clear();
-			this.items.AddRange(elements);
 			this.itemTexts.Clear();
-			this.itemTexts.AddRange(this.items.Select(text));
-			this.Store.Record(() => { this.items.Clear(); this.items.AddRange(oldItems); this.itemTexts.Clear(); this.itemTexts.AddRange(oldTexts); });
+			this.itemTexts.AddRange(elements.Select(text));
+			this.Store.Record(() => { this.itemTexts.Clear(); this.itemTexts.AddRange(oldTexts); });
 		}
 	}
 
@@ -907,10 +893,8 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 	{
 		public DiagramHitTestInfo(DiagramClientView view)
 		{
-			this.View = view;
 		}
 
-		public DiagramClientView View { get; private set; }
 		public DiagramItem HitDiagramItem { get; set; }
 	}
 
@@ -919,11 +903,9 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		public DiagramPointEventArgs(DiagramClientView view, PointD mousePosition)
 		{
 			this.DiagramClientView = view;
-			this.MousePosition = mousePosition;
 		}
 
 		public DiagramClientView DiagramClientView { get; private set; }
-		public PointD MousePosition { get; private set; }
 	}
 
 	#endregion

@@ -329,7 +329,6 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 		public Encoding Encoding { get { return this.modelingDocStore.Encoding ?? new UTF8Encoding(false); } }
 		public IVsHierarchy Hierarchy { get; set; }
 		public uint ItemId { get; set; }
-		public bool IsDirty { get; private set; }
 
 		/// <summary>
 		/// The error list of the document (the host prints it).
@@ -363,7 +362,6 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 
 		public int SetDocDataDirty(int dirty)
 		{
-			this.IsDirty = dirty != 0;
 			return VSConstants.S_OK;
 		}
 

@@ -13,7 +13,7 @@ namespace Microsoft.VisualStudio.Shell
 	/// <summary>
 	/// A package loaded by Visual Studio: sited with the shell's services, it initializes itself and offers services.
 	/// </summary>
-	public abstract class Package : IServiceProvider, IServiceContainer
+	public abstract class Package : IServiceProvider
 	{
 		private readonly ServiceContainer services = new ServiceContainer();
 		private readonly List<IVsEditorFactory> editorFactories = new List<IVsEditorFactory>();
@@ -74,18 +74,13 @@ namespace Microsoft.VisualStudio.Shell
 		}
 
 		public void AddService(Type serviceType, object serviceInstance) { this.services.AddService(serviceType, serviceInstance); }
-		public void AddService(Type serviceType, object serviceInstance, bool promote) { this.services.AddService(serviceType, serviceInstance, promote); }
-		public void AddService(Type serviceType, ServiceCreatorCallback callback) { this.services.AddService(serviceType, callback); }
-		public void AddService(Type serviceType, ServiceCreatorCallback callback, bool promote) { this.services.AddService(serviceType, callback, promote); }
-		public void RemoveService(Type serviceType) { this.services.RemoveService(serviceType); }
-		public void RemoveService(Type serviceType, bool promote) { this.services.RemoveService(serviceType, promote); }
 	}
 
-	public enum TaskPriority { Normal, High, Low }
+	public enum TaskPriority { Normal, High }
 
 	public enum TaskErrorCategory { Error, Warning, Message }
 
-	public enum RegistrationMethod { Assembly, CodeBase }
+	public enum RegistrationMethod { Assembly }
 
 	public enum VsDockStyle { Tabbed }
 
