@@ -126,6 +126,11 @@ namespace Company.Language4.Host
 		public static bool Invoke(ModelingPackage package, CommandID id)
 		{
 			MenuCommand command = ((IMenuCommandService)package.GetService(typeof(IMenuCommandService))).FindCommand(id);
+			if (command == null)
+			{
+				Console.WriteLine("Command {0} is not registered.", id);
+				return false;
+			}
 			int status = command.OleStatus;
 			if (!command.Enabled)
 			{

@@ -22,6 +22,10 @@ namespace Company.Language4.Tests
 			ModelClass order = root.Types.OfType<ModelClass>().Single(c => c.Name == "Order");
 			Assert.Equal("SpecialOrder", order.Subclasses.Single().Name);
 			Assert.Equal("orders", BidirectionalAssociation.GetLinksToBidirectionalSources(order).Single().TargetRoleName);
+			DomainXmlSerializerDirectory directory = new DomainXmlSerializerDirectory();
+			directory.AddBehavior(Language4SerializationBehavior.Instance);
+			ModelAttribute name = root.Types.OfType<ModelClass>().Single(c => c.Name == "Customer").Attributes.Single();
+			Assert.Equal("/Sample/Customer", directory.GetSerializer(ModelAttribute.DomainClassId).GetMonikerQualifier(directory, name));
 			Assert.Equal(File.ReadAllText(sample), Language4SerializationHelper.Instance.GetSerializedModelString(root, Encoding.UTF8));
 			string copy = Path.Combine(TestModels.TempDirectory(), "Sample.mydsl4");
 			Language4Diagram diagram = (Language4Diagram)PresentationViewsSubject.GetPresentation(root).Single();

@@ -145,7 +145,7 @@ namespace Company.Language4
 		[DomainObjectId("c5186ab8-a5bd-4b6a-9f14-f11ae1367fcc")]
 		[DisplayNameResource("Company.Language4.Generalization/Subclass.DisplayName", typeof(global::Company.Language4.Language4DomainModel), "Company.Language4.GeneratedCode.DomainModelResx")]
 		[DescriptionResource("Company.Language4.Generalization/Subclass.Description", typeof(global::Company.Language4.Language4DomainModel), "Company.Language4.GeneratedCode.DomainModelResx")]
-		[DomainRole(DomainRoleOrder.Target, PropertyName="Superclass", PropertyDisplayNameKey="Company.Language4.Generalization/Subclass.PropertyDisplayName", PropagatesCopy=PropagatesCopyOption.DoNotPropagateCopy, Multiplicity=global::Microsoft.VisualStudio.Modeling.Multiplicity.One)]
+		[DomainRole(DomainRoleOrder.Target, PropertyName="Superclass", PropertyDisplayNameKey="Company.Language4.Generalization/Subclass.PropertyDisplayName", PropagatesCopy=PropagatesCopyOption.DoNotPropagateCopy, Multiplicity=global::Microsoft.VisualStudio.Modeling.Multiplicity.ZeroOne)]
 		public virtual global::Company.Language4.ModelClass Subclass
 		{
 			[global::System.Diagnostics.DebuggerStepThrough]

@@ -644,7 +644,7 @@ namespace Company.Language4
 				// was later introduced as DomainXmlSerializerDirectory.GetSerializerForElement
 				DomainClassXmlSerializer embeddingSerializer = directory.GetSerializer(embeddingElement.GetDomainClass().Id) as DomainClassXmlSerializer;
 				System.Diagnostics.Debug.Assert(embeddingSerializer != null, "Cannot find serializer for " + embeddingElement.GetDomainClass().Name + "!");
-				return embeddingSerializer.GetMonikerQualifier(directory, embeddingElement);
+				return embeddingSerializer.CalculateQualifiedName(directory, embeddingElement);
 			}
 			return string.Empty;
 		}
