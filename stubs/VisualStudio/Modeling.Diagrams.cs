@@ -304,7 +304,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 	/// </summary>
 	public class TextField : ShapeField
 	{
-		private Guid associatedPropertyId;
+		private DomainPropertyInfo associatedProperty;
 
 		public TextField(string name)
 			: base(name)
@@ -321,17 +321,17 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 
 		public void AssociateValueWith(Store store, Guid domainPropertyId)
 		{
-			this.associatedPropertyId = domainPropertyId;
+			this.associatedProperty = store.DomainDataDirectory.GetDomainProperty(domainPropertyId);
 		}
 
 		public string GetDisplayText(ShapeElement shape)
 		{
 			ModelElement subject = shape.ModelElement;
-			if (this.associatedPropertyId == Guid.Empty || subject == null)
+			if (this.associatedProperty == null || subject == null)
 			{
 				return this.DefaultText;
 			}
-			object value = subject.Store.DomainDataDirectory.GetDomainProperty(this.associatedPropertyId).GetValue(subject);
+			object value = this.associatedProperty.GetValue(subject);
 			return Convert.ToString(value, CultureInfo.CurrentCulture);
 		}
 	}

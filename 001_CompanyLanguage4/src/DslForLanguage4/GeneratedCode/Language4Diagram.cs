@@ -54,31 +54,31 @@ namespace Company.Language4
 		/// </summary>
 		static Language4Diagram()
 		{
-			UnidirectionalConnector.DecoratorsInitialized += (s, e) => AssociateAssociationDecorators(UnidirectionalConnector.FindUnidirectionalConnectorDecorator);
-			BidirectionalConnector.DecoratorsInitialized += (s, e) => AssociateAssociationDecorators(BidirectionalConnector.FindBidirectionalConnectorDecorator);
-			AggregationConnector.DecoratorsInitialized += (s, e) => AssociateAssociationDecorators(AggregationConnector.FindAggregationConnectorDecorator);
-			CompositionConnector.DecoratorsInitialized += (s, e) => AssociateAssociationDecorators(CompositionConnector.FindCompositionConnectorDecorator);
+			UnidirectionalConnector.DecoratorsInitialized += (s, e) => AssociateAssociationDecorators(((DslModeling::ModelElement)s).Store, UnidirectionalConnector.FindUnidirectionalConnectorDecorator);
+			BidirectionalConnector.DecoratorsInitialized += (s, e) => AssociateAssociationDecorators(((DslModeling::ModelElement)s).Store, BidirectionalConnector.FindBidirectionalConnectorDecorator);
+			AggregationConnector.DecoratorsInitialized += (s, e) => AssociateAssociationDecorators(((DslModeling::ModelElement)s).Store, AggregationConnector.FindAggregationConnectorDecorator);
+			CompositionConnector.DecoratorsInitialized += (s, e) => AssociateAssociationDecorators(((DslModeling::ModelElement)s).Store, CompositionConnector.FindCompositionConnectorDecorator);
 			MultipleAssociationRoleConnector.DecoratorsInitialized += (s, e) =>
 			{
-				AssociateDecorator(MultipleAssociationRoleConnector.FindMultipleAssociationRoleConnectorDecorator("TargetMultiplicity"), MultipleAssociationRole.MultiplicityDomainPropertyId);
-				AssociateDecorator(MultipleAssociationRoleConnector.FindMultipleAssociationRoleConnectorDecorator("TargetRoleName"), MultipleAssociationRole.RoleNameDomainPropertyId);
+				AssociateDecorator(((DslModeling::ModelElement)s).Store, MultipleAssociationRoleConnector.FindMultipleAssociationRoleConnectorDecorator("TargetMultiplicity"), MultipleAssociationRole.MultiplicityDomainPropertyId);
+				AssociateDecorator(((DslModeling::ModelElement)s).Store, MultipleAssociationRoleConnector.FindMultipleAssociationRoleConnectorDecorator("TargetRoleName"), MultipleAssociationRole.RoleNameDomainPropertyId);
 			};
 		}
 
-		private static void AssociateAssociationDecorators(Func<string, DslDiagrams::Decorator> findDecorator)
+		private static void AssociateAssociationDecorators(DslModeling::Store store, Func<string, DslDiagrams::Decorator> findDecorator)
 		{
-			AssociateDecorator(findDecorator("SourceMultiplicity"), Association.SourceMultiplicityDomainPropertyId);
-			AssociateDecorator(findDecorator("TargetMultiplicity"), Association.TargetMultiplicityDomainPropertyId);
-			AssociateDecorator(findDecorator("SourceRoleName"), Association.SourceRoleNameDomainPropertyId);
-			AssociateDecorator(findDecorator("TargetRoleName"), Association.TargetRoleNameDomainPropertyId);
+			AssociateDecorator(store, findDecorator("SourceMultiplicity"), Association.SourceMultiplicityDomainPropertyId);
+			AssociateDecorator(store, findDecorator("TargetMultiplicity"), Association.TargetMultiplicityDomainPropertyId);
+			AssociateDecorator(store, findDecorator("SourceRoleName"), Association.SourceRoleNameDomainPropertyId);
+			AssociateDecorator(store, findDecorator("TargetRoleName"), Association.TargetRoleNameDomainPropertyId);
 		}
 
-		private static void AssociateDecorator(DslDiagrams::Decorator decorator, global::System.Guid domainPropertyId)
+		private static void AssociateDecorator(DslModeling::Store store, DslDiagrams::Decorator decorator, global::System.Guid domainPropertyId)
 		{
 			DslDiagrams::TextField field = decorator == null ? null : decorator.Field as DslDiagrams::TextField;
 			if (field != null)
 			{
-				field.AssociateValueWith(null, domainPropertyId);
+				field.AssociateValueWith(store, domainPropertyId);
 			}
 		}
 		#endregion

@@ -69,7 +69,7 @@ namespace Company.Language4
 		protected override void InitializeDecorators(global::System.Collections.Generic.IList<DslDiagrams::ShapeField> shapeFields, global::System.Collections.Generic.IList<DslDiagrams::Decorator> decorators)
 		{
 			base.InitializeDecorators(shapeFields, decorators);
-			decorators.Add(Language4ShapeHelper.CreateNameDecorator(NamedElement.NameDomainPropertyId));
+			decorators.Add(Language4ShapeHelper.CreateNameDecorator(this.Store, NamedElement.NameDomainPropertyId));
 		}
 
 		/// <summary>
@@ -156,7 +156,7 @@ namespace Company.Language4
 		protected override void InitializeDecorators(global::System.Collections.Generic.IList<DslDiagrams::ShapeField> shapeFields, global::System.Collections.Generic.IList<DslDiagrams::Decorator> decorators)
 		{
 			base.InitializeDecorators(shapeFields, decorators);
-			decorators.Add(Language4ShapeHelper.CreateNameDecorator(NamedElement.NameDomainPropertyId));
+			decorators.Add(Language4ShapeHelper.CreateNameDecorator(this.Store, NamedElement.NameDomainPropertyId));
 		}
 
 		/// <summary>
@@ -235,7 +235,7 @@ namespace Company.Language4
 		{
 			base.InitializeDecorators(shapeFields, decorators);
 			DslDiagrams::TextField commentField = new DslDiagrams::TextField("Comment");
-			commentField.AssociateValueWith(null, Comment.TextDomainPropertyId);
+			commentField.AssociateValueWith(this.Store, Comment.TextDomainPropertyId);
 			decorators.Add(new DslDiagrams::ShapeDecorator(commentField, DslDiagrams::ShapeDecoratorPosition.Center, DslDiagrams::PointD.Empty));
 		}
 		#endregion
@@ -303,7 +303,7 @@ namespace Company.Language4
 		protected override void InitializeDecorators(global::System.Collections.Generic.IList<DslDiagrams::ShapeField> shapeFields, global::System.Collections.Generic.IList<DslDiagrams::Decorator> decorators)
 		{
 			base.InitializeDecorators(shapeFields, decorators);
-			decorators.Add(Language4ShapeHelper.CreateNameDecorator(NamedElement.NameDomainPropertyId));
+			decorators.Add(Language4ShapeHelper.CreateNameDecorator(this.Store, NamedElement.NameDomainPropertyId));
 		}
 
 		/// <summary>
@@ -325,11 +325,11 @@ namespace Company.Language4
 		/// <summary>
 		/// A "Name" text decorator at the top of the shape, bound to the given property of the subject.
 		/// </summary>
-		internal static DslDiagrams::Decorator CreateNameDecorator(global::System.Guid domainPropertyId)
+		internal static DslDiagrams::Decorator CreateNameDecorator(DslModeling::Store store, global::System.Guid domainPropertyId)
 		{
 			DslDiagrams::TextField nameField = new DslDiagrams::TextField("Name");
 			nameField.DefaultFocusable = true;
-			nameField.AssociateValueWith(null, domainPropertyId);
+			nameField.AssociateValueWith(store, domainPropertyId);
 			return new DslDiagrams::ShapeDecorator(nameField, DslDiagrams::ShapeDecoratorPosition.InnerTopCenter, DslDiagrams::PointD.Empty);
 		}
 	}
