@@ -14,7 +14,6 @@ using Microsoft.VisualStudio.Modeling.Shell;
 using Microsoft.VisualStudio.Modeling.Diagrams;
 using Microsoft.VisualStudio.Shell.Interop;
 using Microsoft.VisualStudio.Shell;
-using STAThreadAttribute = System.STAThreadAttribute;
 
 namespace Company.Language4
 {
@@ -311,8 +310,7 @@ namespace Company.Language4
 			{
 				return null;
 			}
-			IEnumerable<Type> extendingDomainModels = ExtensionLocator.GetExtendingDomainModels(typeof(Language4DomainModel));
-			return extendingDomainModels;
+			return ExtensionLocator.GetExtendingDomainModels(typeof(Language4DomainModel));
 		}
 		#endregion
 

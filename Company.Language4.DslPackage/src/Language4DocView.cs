@@ -115,33 +115,33 @@ namespace Company.Language4
 			if (Language4HelpKeywordHelper.Instance != null) // Will only be null if there hasn't been a single instance created, not likely.
 			{
 				ModelElement modelElement;
+				string selectionHelpKeyword;
 				string modelHelpKeyword;
-				string presentationHelpKeyword;
 
 				modelElement = PrimarySelection as ModelElement;
 				if (modelElement != null)
 				{
-					modelHelpKeyword = Language4HelpKeywordHelper.Instance.GetHelpKeyword(modelElement);
+					selectionHelpKeyword = Language4HelpKeywordHelper.Instance.GetHelpKeyword(modelElement);
 					PresentationElement presentationElement = PrimarySelection as PresentationElement;
 					if (presentationElement != null)
 					{
 						modelElement = presentationElement.ModelElement;
 						if (modelElement != null)
 						{
-							presentationHelpKeyword = Language4HelpKeywordHelper.Instance.GetHelpKeyword(modelElement);
-							if (string.IsNullOrEmpty(modelHelpKeyword))
+							modelHelpKeyword = Language4HelpKeywordHelper.Instance.GetHelpKeyword(modelElement);
+							if (string.IsNullOrEmpty(selectionHelpKeyword))
 							{
-								modelHelpKeyword = presentationHelpKeyword;
+								selectionHelpKeyword = modelHelpKeyword;
 							}
-							else if (!string.IsNullOrEmpty(presentationHelpKeyword) && SelectionHelpService != null)
+							else if (!string.IsNullOrEmpty(modelHelpKeyword) && SelectionHelpService != null)
 							{
-								SelectionHelpService.AddContextAttribute(string.Empty, presentationHelpKeyword, HelpKeywordType.GeneralKeyword);
+								SelectionHelpService.AddContextAttribute(string.Empty, modelHelpKeyword, HelpKeywordType.GeneralKeyword);
 							}
 						}
 					}
-					if (!string.IsNullOrEmpty(modelHelpKeyword) && SelectionHelpService != null)
+					if (!string.IsNullOrEmpty(selectionHelpKeyword) && SelectionHelpService != null)
 					{
-						SelectionHelpService.AddContextAttribute(string.Empty, modelHelpKeyword, HelpKeywordType.F1Keyword);
+						SelectionHelpService.AddContextAttribute(string.Empty, selectionHelpKeyword, HelpKeywordType.F1Keyword);
 					}
 				}
 			}

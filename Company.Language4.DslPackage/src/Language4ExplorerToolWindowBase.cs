@@ -1,4 +1,3 @@
-using System.Resources;
 using System;
 using Microsoft.VisualStudio.Modeling;
 using Microsoft.VisualStudio.Modeling.Shell;
@@ -26,8 +25,7 @@ namespace Company.Language4
 			get
 			{
 				// Get Window title
-				ResourceManager manager = Language4DomainModel.SingletonResourceManager;
-				return manager.GetString("ModelExplorerTitle");
+				return Language4DomainModel.SingletonResourceManager.GetString("ModelExplorerTitle");
 			}
 		}
 

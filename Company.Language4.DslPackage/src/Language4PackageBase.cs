@@ -18,7 +18,7 @@ namespace Company.Language4
 	// Toolbox data for the designer.
 
 	// It is unnecessary to specify a custom icon, 
-	// since the IDEM knows how to merge the domain-specific 
+	// since the IDE knows how to merge the domain-specific 
 	// toolbox items to the Visual Studio toolbox.
 	[ProvideStaticToolboxItemAttribute(
 	   "Company.Language4.Class DiagramsToolboxTab",
@@ -74,7 +74,7 @@ namespace Company.Language4
 
 	// Toolbox data for the designer that not requires the domain model.
 	// It is unnecessary to specify a custom icon, 
-	// since the IDEM knows how to merge the domain-specific 
+	// since the IDE knows how to merge the domain-specific 
 	// toolbox items to the Visual Studio toolbox.
 
 	[ProvideStaticToolboxItemAttribute(
