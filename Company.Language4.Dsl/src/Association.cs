@@ -10,7 +10,6 @@ using System.ComponentModel;
 using Microsoft.VisualStudio.Modeling;
 using Microsoft.VisualStudio.Modeling.Design;
 using Microsoft.VisualStudio.Modeling.Diagrams;
-using CoreDesignSurface = Microsoft.VisualStudio.Modeling.Diagrams;
 
 namespace Company.Language4
 {

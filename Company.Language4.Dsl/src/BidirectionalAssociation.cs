@@ -226,8 +226,8 @@ namespace Company.Language4
 		public static global::System.Collections.ObjectModel.ReadOnlyCollection<global::Company.Language4.BidirectionalAssociation> GetLinks(global::Company.Language4.ModelClass source, global::Company.Language4.ModelClass target)
 		{
 			System.Collections.Generic.List<global::Company.Language4.BidirectionalAssociation> links = new System.Collections.Generic.List<global::Company.Language4.BidirectionalAssociation>();
-			System.Collections.Generic.IList<global::Company.Language4.BidirectionalAssociation> someBidirectionalSource = DomainRoleInfo.GetElementLinks<global::Company.Language4.BidirectionalAssociation>(source, BidirectionalAssociation.BidirectionalSourceDomainRoleId);
-			foreach (global::Company.Language4.BidirectionalAssociation current in someBidirectionalSource)
+			System.Collections.Generic.IList<global::Company.Language4.BidirectionalAssociation> sourceLinks = DomainRoleInfo.GetElementLinks<global::Company.Language4.BidirectionalAssociation>(source, BidirectionalAssociation.BidirectionalSourceDomainRoleId);
+			foreach (global::Company.Language4.BidirectionalAssociation current in sourceLinks)
 			{
 				if (target.Equals(current.BidirectionalTarget))
 				{

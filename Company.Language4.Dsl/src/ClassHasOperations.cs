@@ -163,8 +163,8 @@ namespace Company.Language4
 		public static global::System.Collections.ObjectModel.ReadOnlyCollection<global::Company.Language4.ClassHasOperations> GetLinks(global::Company.Language4.ModelClass source, global::Company.Language4.ClassOperation target)
 		{
 			global::System.Collections.Generic.List<global::Company.Language4.ClassHasOperations> links = new global::System.Collections.Generic.List<global::Company.Language4.ClassHasOperations>();
-			global::System.Collections.Generic.IList<global::Company.Language4.ClassHasOperations> sourceModelClasss = global::Microsoft.VisualStudio.Modeling.DomainRoleInfo.GetElementLinks<global::Company.Language4.ClassHasOperations>(source, global::Company.Language4.ClassHasOperations.ModelClassDomainRoleId);
-			foreach (global::Company.Language4.ClassHasOperations link in sourceModelClasss)
+			global::System.Collections.Generic.IList<global::Company.Language4.ClassHasOperations> sourceLinks = global::Microsoft.VisualStudio.Modeling.DomainRoleInfo.GetElementLinks<global::Company.Language4.ClassHasOperations>(source, global::Company.Language4.ClassHasOperations.ModelClassDomainRoleId);
+			foreach (global::Company.Language4.ClassHasOperations link in sourceLinks)
 			{
 				if (target.Equals(link.Operation))
 				{

@@ -76,16 +76,16 @@ namespace Company.Language4
 				}
 				if( candidateTarget is ModelInterface )
 				{					
-					Comment typedSource1 = (Comment)candidateSource;
-					ModelInterface typedTarget1 = (ModelInterface)candidateTarget;
-					if (typedTarget1 == null || typedSource1 == null || CommentReferencesSubjects.GetLinks(typedSource1, typedTarget1).Count > 0) return false;
+					Comment typedSource = (Comment)candidateSource;
+					ModelInterface typedTarget = (ModelInterface)candidateTarget;
+					if (typedTarget == null || typedSource == null || CommentReferencesSubjects.GetLinks(typedSource, typedTarget).Count > 0) return false;
 					return true;
 				}
 				if( candidateTarget is ModelClass )
 				{					
-					Comment typedSource2 = (Comment)candidateSource;
-					ModelClass typedTarget2 = (ModelClass)candidateTarget;
-					if (typedTarget2 == null || typedSource2 == null || CommentReferencesSubjects.GetLinks(typedSource2, typedTarget2).Count > 0) return false;
+					Comment typedSource = (Comment)candidateSource;
+					ModelClass typedTarget = (ModelClass)candidateTarget;
+					if (typedTarget == null || typedSource == null || CommentReferencesSubjects.GetLinks(typedSource, typedTarget).Count > 0) return false;
 					return true;
 				}
 			}
@@ -112,32 +112,32 @@ namespace Company.Language4
 					if( target is MultipleAssociation )
 					{
 						
-						Comment typedCommentSource = (Comment)source;
-						MultipleAssociation typedModelType3 = (MultipleAssociation)target;
-                        ElementLink multipleAssociation = new CommentReferencesSubjects(typedCommentSource, typedModelType3);
-                        if (DomainClassInfo.HasNameProperty(multipleAssociation))
-                            DomainClassInfo.SetUniqueName(multipleAssociation);
-                        return multipleAssociation;
+						Comment typedSource = (Comment)source;
+						MultipleAssociation typedTarget = (MultipleAssociation)target;
+                        ElementLink element = new CommentReferencesSubjects(typedSource, typedTarget);
+                        if (DomainClassInfo.HasNameProperty(element))
+                            DomainClassInfo.SetUniqueName(element);
+                        return element;
 					}
 					if( target is ModelInterface )
 					{
 						
-						Comment typedCommentSource1 = (Comment)source;
-						ModelInterface typedModelType4 = (ModelInterface)target;
-                        ElementLink modelInterface = new CommentReferencesSubjects(typedCommentSource1, typedModelType4);
-                        if (DomainClassInfo.HasNameProperty(modelInterface))
-                            DomainClassInfo.SetUniqueName(modelInterface);
-                        return modelInterface;
+						Comment typedSource = (Comment)source;
+						ModelInterface typedTarget = (ModelInterface)target;
+                        ElementLink element = new CommentReferencesSubjects(typedSource, typedTarget);
+                        if (DomainClassInfo.HasNameProperty(element))
+                            DomainClassInfo.SetUniqueName(element);
+                        return element;
 					}
 					if( target is ModelClass )
 					{
 						
-						Comment typedCommentSource2 = (Comment)source;
-						ModelClass typedModelType5 = (ModelClass)target;
-                        ElementLink modelClass = new CommentReferencesSubjects(typedCommentSource2, typedModelType5);
-                        if (DomainClassInfo.HasNameProperty(modelClass))
-                            DomainClassInfo.SetUniqueName(modelClass);
-                        return modelClass;
+						Comment typedSource = (Comment)source;
+						ModelClass typedTarget = (ModelClass)target;
+                        ElementLink element = new CommentReferencesSubjects(typedSource, typedTarget);
+                        if (DomainClassInfo.HasNameProperty(element))
+                            DomainClassInfo.SetUniqueName(element);
+                        return element;
 					}
 				}
 			}

@@ -176,9 +176,9 @@ namespace Company.Language4
 			classStyleSet.OverridePen(DiagramPens.ConnectionLineDecorator, penSettings);
 			penSettings.Width = 0.01F;
 			classStyleSet.OverridePen(DiagramPens.ConnectionLine, penSettings);
-			BrushSettings brushStrings = new BrushSettings();
-			brushStrings.Color = Color.FromArgb(255, 113, 111, 110);
-			classStyleSet.OverrideBrush(DiagramBrushes.ConnectionLineDecorator, brushStrings);
+			BrushSettings brushSettings = new BrushSettings();
+			brushSettings.Color = Color.FromArgb(255, 113, 111, 110);
+			classStyleSet.OverrideBrush(DiagramBrushes.ConnectionLineDecorator, brushSettings);
 		}
 
 		/// <summary>
@@ -369,9 +369,9 @@ namespace Company.Language4
 			penSettings.Width = 0.01F;
 			penSettings.DashStyle = DashStyle.Dash;
 			classStyleSet.OverridePen(DiagramPens.ConnectionLine, penSettings);
-			BrushSettings brushStrings = new BrushSettings();
-			brushStrings.Color = Color.FromKnownColor(KnownColor.DarkGray);
-			classStyleSet.OverrideBrush(DiagramBrushes.ConnectionLineDecorator, brushStrings);
+			BrushSettings brushSettings = new BrushSettings();
+			brushSettings.Color = Color.FromKnownColor(KnownColor.DarkGray);
+			classStyleSet.OverrideBrush(DiagramBrushes.ConnectionLineDecorator, brushSettings);
 		}
 
 		#endregion
@@ -523,9 +523,9 @@ namespace Company.Language4
 			classStyleSet.OverridePen(DiagramPens.ConnectionLineDecorator, penSettings);
 			penSettings.Width = 0.01F;
 			classStyleSet.OverridePen(DiagramPens.ConnectionLine, penSettings);
-			BrushSettings brushStrings = new BrushSettings();
-			brushStrings.Color = Color.FromArgb(255, 113, 111, 110);
-			classStyleSet.OverrideBrush(DiagramBrushes.ConnectionLineDecorator, brushStrings);
+			BrushSettings brushSettings = new BrushSettings();
+			brushSettings.Color = Color.FromArgb(255, 113, 111, 110);
+			classStyleSet.OverrideBrush(DiagramBrushes.ConnectionLineDecorator, brushSettings);
 		}
 		/// <summary>
 		/// This is called when new instances of this shape are created, after InitializeResources.
@@ -691,9 +691,9 @@ namespace Company.Language4
 			penSettings.Width = 0.01F;
 			penSettings.DashStyle = DashStyle.Dash;
 			classStyleSet.OverridePen(DiagramPens.ConnectionLine, penSettings);
-			BrushSettings brushStrings = new BrushSettings();
-			brushStrings.Color = Color.FromArgb(255, 113, 111, 110);
-			classStyleSet.OverrideBrush(DiagramBrushes.ConnectionLineDecorator, brushStrings);
+			BrushSettings brushSettings = new BrushSettings();
+			brushSettings.Color = Color.FromArgb(255, 113, 111, 110);
+			classStyleSet.OverrideBrush(DiagramBrushes.ConnectionLineDecorator, brushSettings);
 		}
 		/// <summary>
 		/// This is called when new instances of this shape are created, after InitializeResources.
@@ -859,9 +859,9 @@ namespace Company.Language4
 			penSettings.Width = 0.01F;
 			penSettings.DashStyle = DashStyle.Dot;
 			classStyleSet.OverridePen(DiagramPens.ConnectionLine, penSettings);
-			BrushSettings brushStrings = new BrushSettings();
-			brushStrings.Color = Color.FromArgb(255, 113, 111, 110);
-			classStyleSet.OverrideBrush(DiagramBrushes.ConnectionLineDecorator, brushStrings);
+			BrushSettings brushSettings = new BrushSettings();
+			brushSettings.Color = Color.FromArgb(255, 113, 111, 110);
+			classStyleSet.OverrideBrush(DiagramBrushes.ConnectionLineDecorator, brushSettings);
 		}
 		
 		/// <summary>

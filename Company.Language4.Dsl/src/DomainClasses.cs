@@ -772,10 +772,10 @@ namespace Company.Language4
 		{
 			if (sourceElement == null) throw new System.ArgumentNullException("sourceElement");
 			
-			InterfaceOperation element0 = sourceElement as InterfaceOperation;
-			if (element0 != null)
+			InterfaceOperation interfaceOperation = sourceElement as InterfaceOperation;
+			if (interfaceOperation != null)
 			{
-				this.Operations.Add(element0);
+				this.Operations.Add(interfaceOperation);
 				return;
 			}
 			if (sourceElement is global::Microsoft.VisualStudio.Modeling.ExtensionElement && sourceElement.Store.TransactionManager.CurrentTransaction.TopLevelTransaction.Context.ContextInfo.ContainsKey("{9DAFD42A-DC0E-4d78-8C3F-8266B2CF8B33}"))
@@ -795,12 +795,12 @@ namespace Company.Language4
 		protected override void MergeDisconnect(global::Microsoft.VisualStudio.Modeling.ModelElement sourceElement)
 		{	
 			if (sourceElement == null) throw new System.ArgumentNullException("sourceElement");
-			InterfaceOperation element0 = sourceElement as InterfaceOperation;
-			if (element0 != null)
+			InterfaceOperation interfaceOperation = sourceElement as InterfaceOperation;
+			if (interfaceOperation != null)
 			{
-				foreach (global::Microsoft.VisualStudio.Modeling.ElementLink link0 in InterfaceHasOperation.GetLinks(this, element0))
+				foreach (global::Microsoft.VisualStudio.Modeling.ElementLink link in InterfaceHasOperation.GetLinks(this, interfaceOperation))
 				{
-					link0.Delete(InterfaceHasOperation.InterfaceDomainRoleId, InterfaceHasOperation.OperationDomainRoleId);
+					link.Delete(InterfaceHasOperation.InterfaceDomainRoleId, InterfaceHasOperation.OperationDomainRoleId);
 				}
 			}
 			else

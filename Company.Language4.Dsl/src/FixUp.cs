@@ -146,17 +146,17 @@ namespace Company.Language4
 		/// <param name="elementLink">Relationship element to fixup.</param>
 		private static ModelElement GetParentForRelationship(ElementLink elementLink)
 		{
-			ReadOnlyCollection<ModelElement> link = elementLink.LinkedElements;
-			if (2 == link.Count)
+			ReadOnlyCollection<ModelElement> linkedElements = elementLink.LinkedElements;
+			if (2 == linkedElements.Count)
 			{
-				ShapeElement source = link[0] as ShapeElement;
-				ShapeElement target = link[1] as ShapeElement;
+				ShapeElement source = linkedElements[0] as ShapeElement;
+				ShapeElement target = linkedElements[1] as ShapeElement;
 				if (source == null)
 				{
-					LinkedElementCollection<PresentationElement> pels = PresentationViewsSubject.GetPresentation(link[0]);
+					LinkedElementCollection<PresentationElement> pels = PresentationViewsSubject.GetPresentation(linkedElements[0]);
 					foreach (PresentationElement pel in pels)
 					{
-						source = ((PresentationElement)pel) as ShapeElement;
+						source = pel as ShapeElement;
 						if (source != null)
 						{
 							break;
@@ -165,10 +165,10 @@ namespace Company.Language4
 				}
 				if (target == null)
 				{
-					LinkedElementCollection<PresentationElement> pels = PresentationViewsSubject.GetPresentation(link[1]);
+					LinkedElementCollection<PresentationElement> pels = PresentationViewsSubject.GetPresentation(linkedElements[1]);
 					foreach (PresentationElement pel in pels)
 					{
-						target = ((PresentationElement)pel) as ShapeElement;
+						target = pel as ShapeElement;
 						if (target != null)
 						{
 							break;

@@ -237,8 +237,8 @@ namespace Company.Language4
 		public static global::System.Collections.ObjectModel.ReadOnlyCollection<global::Company.Language4.Generalization> GetLinks(global::Company.Language4.ModelClass source, global::Company.Language4.ModelClass target)
 		{
 			System.Collections.Generic.List<global::Company.Language4.Generalization> links = new System.Collections.Generic.List<global::Company.Language4.Generalization>();
-			System.Collections.Generic.IList<global::Company.Language4.Generalization> someSuperclass = DomainRoleInfo.GetElementLinks<global::Company.Language4.Generalization>(source, Generalization.SuperclassDomainRoleId);
-			foreach (global::Company.Language4.Generalization current in someSuperclass)
+			System.Collections.Generic.IList<global::Company.Language4.Generalization> sourceLinks = DomainRoleInfo.GetElementLinks<global::Company.Language4.Generalization>(source, Generalization.SuperclassDomainRoleId);
+			foreach (global::Company.Language4.Generalization current in sourceLinks)
 			{
 				if (target.Equals(current.Subclass))
 				{

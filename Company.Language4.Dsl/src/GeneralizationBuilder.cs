@@ -80,10 +80,10 @@ namespace Company.Language4
 			{
 				if( candidateTarget is ModelClass )
 				{					
-					ModelClass typedSource1 = (ModelClass)candidateSource;
-					ModelClass typedTarget1 = (ModelClass)candidateTarget;
-					if (typedTarget1 == null || Generalization.GetLinkToSuperclass(typedTarget1) != null) return false;
-					if (typedTarget1 == null || typedSource1 == null || Generalization.GetLinks(typedSource1, typedTarget1).Count > 0) return false;
+					ModelClass typedSource = (ModelClass)candidateSource;
+					ModelClass typedTarget = (ModelClass)candidateTarget;
+					if (typedTarget == null || Generalization.GetLinkToSuperclass(typedTarget) != null) return false;
+					if (typedTarget == null || typedSource == null || Generalization.GetLinks(typedSource, typedTarget).Count > 0) return false;
 					return true;
 				}
 			}
@@ -112,10 +112,10 @@ namespace Company.Language4
 						
 						ModelInterface typedModelInterfaceSource = (ModelInterface)source;
 						ModelType typedModelTypeTarget = (ModelType)target;
-                        ElementLink modelInterface = new Implementation(typedModelInterfaceSource, typedModelTypeTarget);
-                        if (DomainClassInfo.HasNameProperty(modelInterface))
-                            DomainClassInfo.SetUniqueName(modelInterface);
-                        return modelInterface;
+                        ElementLink element = new Implementation(typedModelInterfaceSource, typedModelTypeTarget);
+                        if (DomainClassInfo.HasNameProperty(element))
+                            DomainClassInfo.SetUniqueName(element);
+                        return element;
 					}
 				}
 				if( source is ModelClass )
@@ -125,10 +125,10 @@ namespace Company.Language4
 						
 						ModelClass typedModelClassSource = (ModelClass)source;
 						ModelClass typedModelClassTarget = (ModelClass)target;
-                        ElementLink modelClass = new Generalization(typedModelClassSource, typedModelClassTarget);
-                        if (DomainClassInfo.HasNameProperty(modelClass))
-                            DomainClassInfo.SetUniqueName(modelClass);
-                        return modelClass;
+                        ElementLink element = new Generalization(typedModelClassSource, typedModelClassTarget);
+                        if (DomainClassInfo.HasNameProperty(element))
+                            DomainClassInfo.SetUniqueName(element);
+                        return element;
 					}
 				}
 			}

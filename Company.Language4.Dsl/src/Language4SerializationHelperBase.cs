@@ -252,11 +252,11 @@ namespace Company.Language4
 		{
 			if (modelRoot == null) throw new ArgumentNullException("modelRoot");
 			if (diagram == null) throw new ArgumentNullException("diagram");
-			byte[] model = this.Serialize(serializationResult, modelRoot, modelFileName, encoding, writeOptionalPropertiesWithDefaultValue);
+			byte[] modelContent = this.Serialize(serializationResult, modelRoot, modelFileName, encoding, writeOptionalPropertiesWithDefaultValue);
 			byte[] diagramContent = this.Serialize(serializationResult, diagram, diagramFileName, encoding, writeOptionalPropertiesWithDefaultValue);
 			if (!serializationResult.Failed)
 			{
-				File.WriteAllBytes(modelFileName, model);
+				File.WriteAllBytes(modelFileName, modelContent);
 				File.WriteAllBytes(diagramFileName, diagramContent);
 			}
 		}

@@ -234,8 +234,8 @@ namespace Company.Language4
 		public static global::System.Collections.ObjectModel.ReadOnlyCollection<global::Company.Language4.UnidirectionalAssociation> GetLinks(global::Company.Language4.ModelClass source, global::Company.Language4.ModelClass target)
 		{
 			global::System.Collections.Generic.List<global::Company.Language4.UnidirectionalAssociation> links = new global::System.Collections.Generic.List<global::Company.Language4.UnidirectionalAssociation>();
-			global::System.Collections.Generic.IList<global::Company.Language4.UnidirectionalAssociation> sourceUnidirectionalSources = global::Microsoft.VisualStudio.Modeling.DomainRoleInfo.GetElementLinks<global::Company.Language4.UnidirectionalAssociation>(source, global::Company.Language4.UnidirectionalAssociation.UnidirectionalSourceDomainRoleId);
-			foreach (global::Company.Language4.UnidirectionalAssociation link in sourceUnidirectionalSources)
+			global::System.Collections.Generic.IList<global::Company.Language4.UnidirectionalAssociation> sourceLinks = global::Microsoft.VisualStudio.Modeling.DomainRoleInfo.GetElementLinks<global::Company.Language4.UnidirectionalAssociation>(source, global::Company.Language4.UnidirectionalAssociation.UnidirectionalSourceDomainRoleId);
+			foreach (global::Company.Language4.UnidirectionalAssociation link in sourceLinks)
 			{
 				if (target.Equals(link.UnidirectionalTarget))
 				{
@@ -373,7 +373,7 @@ namespace Company.Language4
 		[DebuggerStepThrough]
 		public static void SetModelClass(global::Company.Language4.ModelAttribute element, global::Company.Language4.ModelClass newModelClass)
 		{
-			global::Microsoft.VisualStudio.Modeling.DomainRoleInfo.SetLinkedElement((global::Microsoft.VisualStudio.Modeling.ModelElement)element, global::Company.Language4.ClassHasAttributes.AttributeDomainRoleId, (global::Microsoft.VisualStudio.Modeling.ModelElement)newModelClass);
+			global::Microsoft.VisualStudio.Modeling.DomainRoleInfo.SetLinkedElement(element, global::Company.Language4.ClassHasAttributes.AttributeDomainRoleId, newModelClass);
 		}
 		/// <summary>
 		/// Gets the collection of Attributes (ClassHasAttributes relationships) pointing to ModelClass via the ModelClass role.
@@ -458,8 +458,8 @@ namespace Company.Language4
 		public static global::System.Collections.ObjectModel.ReadOnlyCollection<global::Company.Language4.ClassHasAttributes> GetLinks(global::Company.Language4.ModelClass source, global::Company.Language4.ModelAttribute target)
 		{
 			global::System.Collections.Generic.List<global::Company.Language4.ClassHasAttributes> links = new global::System.Collections.Generic.List<global::Company.Language4.ClassHasAttributes>();
-			global::System.Collections.Generic.IList<global::Company.Language4.ClassHasAttributes> sourceModelClasss = global::Microsoft.VisualStudio.Modeling.DomainRoleInfo.GetElementLinks<global::Company.Language4.ClassHasAttributes>(source, global::Company.Language4.ClassHasAttributes.ModelClassDomainRoleId);
-			foreach (global::Company.Language4.ClassHasAttributes link in sourceModelClasss)
+			global::System.Collections.Generic.IList<global::Company.Language4.ClassHasAttributes> sourceLinks = global::Microsoft.VisualStudio.Modeling.DomainRoleInfo.GetElementLinks<global::Company.Language4.ClassHasAttributes>(source, global::Company.Language4.ClassHasAttributes.ModelClassDomainRoleId);
+			foreach (global::Company.Language4.ClassHasAttributes link in sourceLinks)
 			{
 				if (target.Equals(link.Attribute))
 				{
@@ -477,8 +477,8 @@ namespace Company.Language4
 		[DebuggerStepThrough]
 		public static global::Company.Language4.ClassHasAttributes GetLink(global::Company.Language4.ModelClass source, global::Company.Language4.ModelAttribute target)
 		{
-			global::System.Collections.Generic.IList<global::Company.Language4.ClassHasAttributes> sourceModelClasss = global::Microsoft.VisualStudio.Modeling.DomainRoleInfo.GetElementLinks<global::Company.Language4.ClassHasAttributes>(source, global::Company.Language4.ClassHasAttributes.ModelClassDomainRoleId);
-			foreach (global::Company.Language4.ClassHasAttributes link in sourceModelClasss)
+			global::System.Collections.Generic.IList<global::Company.Language4.ClassHasAttributes> sourceLinks = global::Microsoft.VisualStudio.Modeling.DomainRoleInfo.GetElementLinks<global::Company.Language4.ClassHasAttributes>(source, global::Company.Language4.ClassHasAttributes.ModelClassDomainRoleId);
+			foreach (global::Company.Language4.ClassHasAttributes link in sourceLinks)
 			{
 				if (target.Equals(link.Attribute))
 				{

@@ -88,7 +88,7 @@ namespace Company.Language4
 			    if(sourceShapeElement == null)
 				    throw new ArgumentNullException("sourceShapeElement");
 
-                sourceShapeElement = (ShapeElement)RemovePassThroughShapes(sourceShapeElement);
+                sourceShapeElement = RemovePassThroughShapes(sourceShapeElement);
 			    ModelElement sourceElement = sourceShapeElement.ModelElement;
 			    if(sourceElement == null)
 				    sourceElement = sourceShapeElement;
@@ -96,7 +96,7 @@ namespace Company.Language4
 			    ModelElement targetElement = null;
 			    if(targetShapeElement != null)
 			    {
-                    targetShapeElement = (ShapeElement)RemovePassThroughShapes(targetShapeElement);
+                    targetShapeElement = RemovePassThroughShapes(targetShapeElement);
 				    targetElement = targetShapeElement.ModelElement;
 				    if(targetElement == null)
 					    targetElement = targetShapeElement;
@@ -137,8 +137,8 @@ namespace Company.Language4
 			    if(targetShapeElement == null) 
 				    throw new ArgumentNullException("targetShapeElement");
 
-                sourceShapeElement = (ShapeElement)RemovePassThroughShapes(sourceShapeElement);
-                targetShapeElement = (ShapeElement)RemovePassThroughShapes(targetShapeElement);
+                sourceShapeElement = RemovePassThroughShapes(sourceShapeElement);
+                targetShapeElement = RemovePassThroughShapes(targetShapeElement);
 
 			    ModelElement sourceElement = sourceShapeElement.ModelElement;
 			    if(sourceElement == null)
