@@ -111,7 +111,7 @@ namespace Company.Language4
 				otherRolePlayerMoniker = roleSerializer.TryCreateMonikerInstance(serializationContext, reader, ((Association)element).Source, Association.DomainClassId, element.Partition);
 				
 				
-				if (otherRolePlayerMoniker != (Moniker)null)
+				if (otherRolePlayerMoniker != null)
 				{
 					#region Update value role player
 					DomainRoleInfo.SetRolePlayerMoniker(element as ElementLink, Association.TargetDomainRoleId, otherRolePlayerMoniker);
@@ -122,7 +122,7 @@ namespace Company.Language4
 				Language4SerializationBehaviorSerializationMessages.UnexpectedXmlElement(serializationContext, reader);
 				SerializationUtilities.Skip(reader);
 			}
-			if (otherRolePlayerMoniker == (Moniker)null)
+			if (otherRolePlayerMoniker == null)
 			{
 				Language4SerializationBehaviorSerializationMessages.DanglingRelationship(serializationContext, reader, "Association");
 			}
@@ -532,7 +532,7 @@ namespace Company.Language4
 		/// <summary>
 		/// Calculate the qualified name for the specified element.
 		/// </summary>
-		/// <param name="directory">AssociationDomainSerializerDirectory.</param>
+		/// <param name="directory">DomainXmlSerializerDirectory.</param>
 		/// <param name="element">Element to calculate name for.</param>
 		/// <returns>Qualified name string.</returns>
 		public override string CalculateQualifiedName(DomainXmlSerializerDirectory directory, ModelElement element)

@@ -89,7 +89,7 @@ namespace Company.Language4
 			{
 				if (!reader.IsEmptyElement)
 				{
-					 // need to skip the start tag of C# class
+					 // need to skip the start tag of the element
 					SerializationUtilities.SkipToFirstChild(reader);
 					Language4SerializationHelper.Instance.ReadExtensions(serializationContext, element, reader);
 					while (!serializationContext.Result.Failed && !reader.EOF && (reader.NodeType == XmlNodeType.Element))
@@ -249,13 +249,13 @@ namespace Company.Language4
 			ReadOnlyCollection<DomainClassInfo> descendants = domainClass.AllDescendants;
 			if (descendants != null)
 			{
-				foreach (DomainClassInfo subc in descendants)
+				foreach (DomainClassInfo derivedClass in descendants)
 				{
 					// we are not interested in abstract classes
-					Type type = subc.ImplementationClass;
+					Type type = derivedClass.ImplementationClass;
 					if (!type.IsAbstract)
 					{
-						DomainClassXmlSerializer serializer = serializationContext.Directory.GetSerializer(subc.Id);
+						DomainClassXmlSerializer serializer = serializationContext.Directory.GetSerializer(derivedClass.Id);
 
 						if (serializer != null)
 						{
@@ -263,7 +263,7 @@ namespace Company.Language4
 							if (!string.IsNullOrEmpty(xmlTagName))
 							{
 								Debug.Assert(!this.derivedClasses.ContainsKey(xmlTagName));
-								this.derivedClasses.Add(xmlTagName, subc);
+								this.derivedClasses.Add(xmlTagName, derivedClass);
 							}
 						}
 					}
@@ -384,9 +384,9 @@ namespace Company.Language4
 			ReadOnlyCollection<DomainClassInfo> descendants = domainClass.AllDescendants;
 			if (descendants != null)
 			{
-				foreach (DomainClassInfo subc in descendants)
+				foreach (DomainClassInfo derivedClass in descendants)
 				{
-					DomainClassXmlSerializer serializer = serializationContext.Directory.GetSerializer(subc.Id);
+					DomainClassXmlSerializer serializer = serializationContext.Directory.GetSerializer(derivedClass.Id);
 
 					if (serializer != null)
 					{
@@ -396,7 +396,7 @@ namespace Company.Language4
 							Debug.Assert(!this.derivedClassMonikers.ContainsKey(monikerTagName));
 							// verified that there is no chance of collision with
 							//  base class name, because all monikers end with "Moniker"
-							this.derivedClassMonikers.Add(monikerTagName, subc);
+							this.derivedClassMonikers.Add(monikerTagName, derivedClass);
 						}
 					}
 				}
@@ -528,7 +528,7 @@ namespace Company.Language4
 			ClassOperation instanceOfClassOperation = element as ClassOperation;
 			Debug.Assert(null != instanceOfClassOperation, "Expecting an instance of ClassOperation!");
 
-			string id = instanceOfClassOperation.Name;
+			string name = instanceOfClassOperation.Name;
 
 			string qualifier = null;
 			// Use the embedding element to qualify the name.
@@ -541,15 +541,15 @@ namespace Company.Language4
 			}
 			if (string.IsNullOrEmpty(qualifier))
 			{
-				return string.Format(CultureInfo.CurrentCulture, "/{0}", id);
+				return string.Format(CultureInfo.CurrentCulture, "/{0}", name);
 			}
 			else if (SimpleMonikerResolver.IsFullyQualified(qualifier))
 			{
-				return string.Format(CultureInfo.CurrentCulture, "{0}/{1}", qualifier, id);
+				return string.Format(CultureInfo.CurrentCulture, "{0}/{1}", qualifier, name);
 			}
 			else
 			{
-				return string.Format(CultureInfo.CurrentCulture, "/{0}/{1}", qualifier, id);
+				return string.Format(CultureInfo.CurrentCulture, "/{0}/{1}", qualifier, name);
 			}
 		}
 
@@ -570,12 +570,12 @@ namespace Company.Language4
 
 			ClassOperation instanceOfClassOperation = element as ClassOperation;
 			Debug.Assert(null != instanceOfClassOperation, "Expecting an instance of ClassOperation!");
-			ModelElement embedded = DomainClassInfo.FindEmbeddingElement(instanceOfClassOperation);
-			if (null != embedded)
+			ModelElement embeddingElement = DomainClassInfo.FindEmbeddingElement(instanceOfClassOperation);
+			if (null != embeddingElement)
 			{
-				DomainClassXmlSerializer serializer = directory.GetSerializer(embedded.GetDomainClass().Id);
-				Debug.Assert(null != serializer, "Cannot find serializer for " + embedded.GetDomainClass().Name + "!");
-				return serializer.GetMonikerQualifier(directory, embedded);
+				DomainClassXmlSerializer serializer = directory.GetSerializer(embeddingElement.GetDomainClass().Id);
+				Debug.Assert(null != serializer, "Cannot find serializer for " + embeddingElement.GetDomainClass().Name + "!");
+				return serializer.GetMonikerQualifier(directory, embeddingElement);
 			}
 			else
 			{

@@ -275,9 +275,6 @@ namespace Company.Language4
 		/// <remarks>
 		/// A reference to this instance can be (via qualified marker or otherwise),
 		/// as a convenience, we return an actual instance to it instead (if it exists).
-		/// Also, if once it is certain a moniker will be created, we can add an entry in
-		/// SerializationContext.SerializerJobs and this method is also allowed to create the instance
-		/// since we know that a call to CreateMonikerInstance will definitely follow.
 		/// </remarks>
 		/// <param name="reader">XmlReader reference markup read from.</param>
 		/// <param name="serializationContext">SerializationContext for the serialization.</param>
@@ -467,7 +464,7 @@ namespace Company.Language4
 		/// </summary>
 		/// <param name="writer">XmlWriter to use for this serialization.</param>
 		/// <param name="serializationContext">SerializationContext to use for this serialization.</param>
-		/// <param name="element">EntityElement to serialize.</param>
+		/// <param name="element">ModelElement to serialize.</param>
 		/// <param name="rootElementSettings">Any settings which are to be applied on writing the root element of a serialization.</param>
 		public override void Write(global::Microsoft.VisualStudio.Modeling.SerializationContext serializationContext, global::Microsoft.VisualStudio.Modeling.ModelElement element, global::System.Xml.XmlWriter writer, global::Microsoft.VisualStudio.Modeling.RootElementSettings rootElementSettings)
 		{

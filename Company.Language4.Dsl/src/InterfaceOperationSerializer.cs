@@ -223,9 +223,9 @@ namespace Company.Language4
 		{
 			Debug.Assert(derivedClasses == null);
 			derivedClasses = new Dictionary<string, DomainClassInfo>(StringComparer.CurrentCulture);
-			DomainClassInfo modelRootClass = domainDataDirectory.GetDomainClass(InterfaceOperation.DomainClassId);
-			Debug.Assert(modelRootClass != null, "Cannot find DomainClassInfo for ModelRoot!");
-			ReadOnlyCollection<DomainClassInfo> descendants = modelRootClass.AllDescendants;
+			DomainClassInfo interfaceOperationClass = domainDataDirectory.GetDomainClass(InterfaceOperation.DomainClassId);
+			Debug.Assert(interfaceOperationClass != null, "Cannot find DomainClassInfo for ModelRoot!");
+			ReadOnlyCollection<DomainClassInfo> descendants = interfaceOperationClass.AllDescendants;
 			if (descendants != null)
 			{
 				foreach (DomainClassInfo derivedClass in descendants)
@@ -350,9 +350,9 @@ namespace Company.Language4
 		{
 			Debug.Assert(derivedClassMonikers == null);
 			derivedClassMonikers = new Dictionary<string, DomainClassInfo>(StringComparer.CurrentCulture);
-			DomainClassInfo modelRootClass = domainDataDirectory.GetDomainClass(InterfaceOperation.DomainClassId);
-			Debug.Assert(modelRootClass != null, "Cannot find DomainClassInfo for ModelRoot!");
-			ReadOnlyCollection<DomainClassInfo> descendants = modelRootClass.AllDescendants;
+			DomainClassInfo interfaceOperationClass = domainDataDirectory.GetDomainClass(InterfaceOperation.DomainClassId);
+			Debug.Assert(interfaceOperationClass != null, "Cannot find DomainClassInfo for ModelRoot!");
+			ReadOnlyCollection<DomainClassInfo> descendants = interfaceOperationClass.AllDescendants;
 			if (descendants != null)
 			{
 				foreach (DomainClassInfo derivedClass in descendants)
@@ -406,7 +406,7 @@ namespace Company.Language4
 			string qualifiedName = relSerializer.SerializeReference(serializationContext, sourceRolePlayer, element);
 			Debug.Assert(!string.IsNullOrEmpty(qualifiedName));
 			writer.WriteStartElement(MonikerTagName);
-			Language4SerializationHelper.Instance.WriteAttributeString(serializationContext, element, writer, MonikerAttributeName, qualifiedName); ;
+			Language4SerializationHelper.Instance.WriteAttributeString(serializationContext, element, writer, MonikerAttributeName, qualifiedName);
 			writer.WriteEndElement();
 		}
 

@@ -246,16 +246,16 @@ namespace Company.Language4
 					System.Type descendantClass = descendant.ImplementationClass;
 
 					// Only non-abstract classes can be represented in the serialization format
-					if (true != descendantClass.IsAbstract)
+					if (!descendantClass.IsAbstract)
 					{
 						DomainClassXmlSerializer descendantSerializer = serializationContext.Directory.GetSerializer(descendant.Id);
 						if (descendantSerializer != null)
 						{
 							// We can add this descendant to the lookup table
 							string xmlTagName = descendantSerializer.XmlTagName;
-							if (false == string.IsNullOrEmpty(xmlTagName))
+							if (!string.IsNullOrEmpty(xmlTagName))
 							{
-								Debug.Assert(false == this.derivedClasses.ContainsKey(xmlTagName));
+								Debug.Assert(!this.derivedClasses.ContainsKey(xmlTagName));
 								// Add to lookup table
 								this.derivedClasses.Add(xmlTagName, descendant);
 							}
@@ -342,10 +342,9 @@ namespace Company.Language4
 				// Validate that the moniker Guid is well formed before attempting to load it
 				try
 				{
-					System.Guid GuidMoniker = new System.Guid(fileMoniker);
-					//As per SerializationUtilities.GetCanonicalFormatHashOfMonikerPath(),
-					//please follow VS standard that uses 32 lower-case letters with hyphens to generate a GUID string.
-					fileMoniker = GuidMoniker.ToString("D", System.Globalization.CultureInfo.CurrentCulture);
+					System.Guid monikerId = new System.Guid(fileMoniker);
+					// Normalize the Guid to its "D" format (32 lower-case hex digits with hyphens).
+					fileMoniker = monikerId.ToString("D", System.Globalization.CultureInfo.CurrentCulture);
 
 					// Create a new moniker with the type associated with this class.
 					Moniker instance = new Moniker(new MonikerKey(fileMoniker, relDomainClassId, InterfaceShape.DomainClassId, partition.Store), partition.Store);
@@ -403,9 +402,9 @@ namespace Company.Language4
 					{
 						// We can add this descendant to the lookup table
 						string xmlTagName = descendantSerializer.MonikerTagName;
-						if (false == string.IsNullOrEmpty(xmlTagName))
+						if (!string.IsNullOrEmpty(xmlTagName))
 						{
-							Debug.Assert(false == this.derivedClassMonikers.ContainsKey(xmlTagName));
+							Debug.Assert(!this.derivedClassMonikers.ContainsKey(xmlTagName));
 							// Add to lookup table
 							this.derivedClassMonikers.Add(xmlTagName, descendant);
 						}
@@ -438,10 +437,10 @@ namespace Company.Language4
 			if (relSerializer == null) throw new System.ArgumentNullException("relSerializer");
 
 			// Use the qualified name of the element as the moniker value.
-			string tempQualifiedName = this.CalculateQualifiedName(serializationContext.Directory, element);
-			Debug.Assert(false == string.IsNullOrEmpty(tempQualifiedName));
+			string qualifiedName = this.CalculateQualifiedName(serializationContext.Directory, element);
+			Debug.Assert(!string.IsNullOrEmpty(qualifiedName));
 			writer.WriteStartElement(this.MonikerTagName);
-			Language4SerializationHelper.Instance.WriteAttributeString(serializationContext, element, writer, this.MonikerAttributeName, tempQualifiedName);
+			Language4SerializationHelper.Instance.WriteAttributeString(serializationContext, element, writer, this.MonikerAttributeName, qualifiedName);
 			// Close the element.
 			writer.WriteEndElement();
 		}
@@ -462,7 +461,7 @@ namespace Company.Language4
 			Debug.Assert(writer != null);
 			if (writer == null) throw new System.ArgumentNullException("writer");
 
-			if (rootElementSettings != null && false == string.IsNullOrEmpty(rootElementSettings.SchemaTargetNamespace))
+			if (rootElementSettings != null && !string.IsNullOrEmpty(rootElementSettings.SchemaTargetNamespace))
 			{
 				writer.WriteStartElement(this.XmlTagName, rootElementSettings.SchemaTargetNamespace);
 				SerializationUtilities.WriteDomainModelNamespaces(serializationContext.Directory, writer, rootElementSettings.SchemaTargetNamespace);

@@ -314,8 +314,8 @@ namespace Company.Language4
 		/// <returns>New instance of a Language4Diagram Moniker.</returns>
 		protected override global::Microsoft.VisualStudio.Modeling.Moniker CreateMonikerInstance(global::Microsoft.VisualStudio.Modeling.SerializationContext serializationContext, global::System.Xml.XmlReader reader, global::Microsoft.VisualStudio.Modeling.ModelElement sourceRolePlayer, global::System.Guid relDomainClassId, global::Microsoft.VisualStudio.Modeling.Partition partition)
 		{
-			string name = Language4SerializationHelper.Instance.ReadAttribute(serializationContext, sourceRolePlayer, reader, MonikerAttributeName);
-			if (string.IsNullOrEmpty(name))
+			string idValue = Language4SerializationHelper.Instance.ReadAttribute(serializationContext, sourceRolePlayer, reader, MonikerAttributeName);
+			if (string.IsNullOrEmpty(idValue))
 			{
 				Language4SerializationBehaviorSerializationMessages.MissingMoniker(serializationContext, reader, MonikerAttributeName);
 				return null;
@@ -323,9 +323,9 @@ namespace Company.Language4
 
 			try
 			{
-				global::System.Guid id = new global::System.Guid(name);
-				name = id.ToString(@"D", global::System.Globalization.CultureInfo.CurrentCulture);
-				global::Microsoft.VisualStudio.Modeling.Moniker moniker = new global::Microsoft.VisualStudio.Modeling.Moniker(new global::Microsoft.VisualStudio.Modeling.MonikerKey(name, relDomainClassId, Language4Diagram.DomainClassId, partition.Store), partition.Store);
+				global::System.Guid id = new global::System.Guid(idValue);
+				idValue = id.ToString(@"D", global::System.Globalization.CultureInfo.CurrentCulture);
+				global::Microsoft.VisualStudio.Modeling.Moniker moniker = new global::Microsoft.VisualStudio.Modeling.Moniker(new global::Microsoft.VisualStudio.Modeling.MonikerKey(idValue, relDomainClassId, Language4Diagram.DomainClassId, partition.Store), partition.Store);
 				moniker.Location = serializationContext.Location;
 				global::System.Xml.IXmlLineInfo xmlLineInfo = reader as global::System.Xml.IXmlLineInfo;
 				if (xmlLineInfo != null)
@@ -337,12 +337,12 @@ namespace Company.Language4
 			}
 			catch (global::System.FormatException)
 			{
-				Language4SerializationBehaviorSerializationMessages.InvalidPropertyValue(serializationContext, reader, MonikerAttributeName, typeof(global::System.Guid), name);
+				Language4SerializationBehaviorSerializationMessages.InvalidPropertyValue(serializationContext, reader, MonikerAttributeName, typeof(global::System.Guid), idValue);
 				return null;
 			}
 			catch (global::System.OverflowException)
 			{
-				Language4SerializationBehaviorSerializationMessages.InvalidPropertyValue(serializationContext, reader, MonikerAttributeName, typeof(global::System.Guid), name);
+				Language4SerializationBehaviorSerializationMessages.InvalidPropertyValue(serializationContext, reader, MonikerAttributeName, typeof(global::System.Guid), idValue);
 				return null;
 			}
 		}

@@ -36,7 +36,7 @@ namespace Company.Language4
 			derivedClassMonikers = null;
 		}
 		#endregion
-		#region Overrides from XmlClassSerializer
+		#region Overrides from DomainClassXmlSerializer
 		/// <summary>
 		/// Xml tag name of ModelAttribute.
 		/// </summary>
@@ -135,8 +135,8 @@ namespace Company.Language4
 				string typeAttribValue = Language4SerializationHelper.Instance.ReadAttribute(serializationContext, element, reader, "type");
 				if (typeAttribValue != null)
 				{
-					string type; // Using {property-ClrType?} as a temporary variable to convert the value to string. Use this variable to resolve Xml-Deserialization variation.
-					if (SerializationUtilities.TryGetValue<string>(serializationContext, typeAttribValue, out type)) // that can result into serializationContext.Result.Failed
+					string type;
+					if (SerializationUtilities.TryGetValue<string>(serializationContext, typeAttribValue, out type))
 					{
 						modelAttributeInstance.Type = type;
 					}
@@ -152,8 +152,8 @@ namespace Company.Language4
 				string initialValueAttribValue = Language4SerializationHelper.Instance.ReadAttribute(serializationContext, element, reader, "initialValue");
 				if (initialValueAttribValue != null)
 				{
-					string initialValue; // Using {property-ClrType?} as a temporary variable to convert the value to string. Use this variable to resolve Xml-Deserialization variation.
-					if (SerializationUtilities.TryGetValue<string>(serializationContext, initialValueAttribValue, out initialValue)) // that can result into serializationContext.Result.Failed
+					string initialValue;
+					if (SerializationUtilities.TryGetValue<string>(serializationContext, initialValueAttribValue, out initialValue))
 					{
 						modelAttributeInstance.InitialValue = initialValue;
 					}
@@ -169,8 +169,8 @@ namespace Company.Language4
 				string multiplicityAttribValue = Language4SerializationHelper.Instance.ReadAttribute(serializationContext, element, reader, "multiplicity");
 				if (multiplicityAttribValue != null)
 				{
-					string multiplicity; // Using {property-ClrType?} as a temporary variable to convert the value to string. Use this variable to resolve Xml-Deserialization variation.
-					if (SerializationUtilities.TryGetValue<string>(serializationContext, multiplicityAttribValue, out multiplicity)) // that can result into serializationContext.Result.Failed
+					string multiplicity;
+					if (SerializationUtilities.TryGetValue<string>(serializationContext, multiplicityAttribValue, out multiplicity))
 					{
 						modelAttributeInstance.Multiplicity = multiplicity;
 					}
@@ -312,12 +312,12 @@ namespace Company.Language4
 		/// a <c>ModelElement</c> through a non-containment <c>DomainRelationship</c>.
 		/// The serializer should create an instance when given the <paramref name="reader"/> is
 		/// positioned on a matching start tag that is to be serialized by the serializer.
-		/// Use <see cref="Moniker"/> and/or <see cref="SimpleMoniker"/> to remember the monikerized ModelElement.
+		/// Use <see cref="Moniker"/> and/or <see cref="SimpleMonikerResolver"/> to remember the monikerized ModelElement.
 		/// </summary>
 		/// <param name="serializationContext">Serialzation context.</param>
 		/// <param name="reader">XmlReader to be read from.</param>
 		/// <param name="sourceRolePlayer"><c>ModelElement</c> playing source role of the <c>DomainRelationship</c>.</param>
-		/// <param name="relDomainClassId">Identifier of <c>DomainRelationshipClass</c> via which <paramref name="sourceRolePlayer"/> is monikerized.</param>
+		/// <param name="relDomainClassId">Identifier of <c>DomainRelationshipInfo</c> via which <paramref name="sourceRolePlayer"/> is monikerized.</param>
 		/// <param name="partition">Partition in which the relationship will be placed.</param>
 		/// <returns>An instance of the target type of the defining attribute,
 		/// or <see langword="null" /> if the passed element is not a match.</returns>
@@ -364,13 +364,13 @@ namespace Company.Language4
 		}
 
 		/// <summary>
-		/// Create moniker instance. Use <see cref="Moniker"/> and/or <see cref="SimpleMoniker"/> to remember 
+		/// Create moniker instance. Use <see cref="Moniker"/> and/or <see cref="SimpleMonikerResolver"/> to remember 
 		/// the monikerized ModelElement.
 		/// </summary>
 		/// <param name="serializationContext">Serialzation context.</param>
 		/// <param name="reader">XmlReader to be read from.</param>
 		/// <param name="sourceRolePlayer"><c>ModelElement</c> playing source role of the <c>DomainRelationship</c>.</param>
-		/// <param name="relDomainClassId">Identifier of <c>DomainRelationshipClass</c> via which <paramref name="sourceRolePlayer"/> is monikerized.</param>
+		/// <param name="relDomainClassId">Identifier of <c>DomainRelationshipInfo</c> via which <paramref name="sourceRolePlayer"/> is monikerized.</param>
 		/// <param name="partition">Partition in which the relationship will be placed.</param>
 		protected override Moniker CreateMonikerInstance(SerializationContext serializationContext, XmlReader reader, ModelElement sourceRolePlayer, Guid relDomainClassId, Partition partition)
 		{
@@ -518,40 +518,40 @@ namespace Company.Language4
 
 			ModelAttribute modelAttributeInstance = element as ModelAttribute;
 			System.Diagnostics.Debug.Assert(modelAttributeInstance != null, "Expecting an instance of ModelAttribute");
-			string str;
+			string propertyValue;
 			// Type domain property
 			if (!serializationContext.Result.Failed)
 			{
-				str = modelAttributeInstance.Type;
+				propertyValue = modelAttributeInstance.Type;
 				if (!serializationContext.Result.Failed)
 				{
-					if (str != null && (serializationContext.WriteOptionalPropertiesWithDefaultValue || 0 != string.CompareOrdinal(str, string.Empty)))
+					if (propertyValue != null && (serializationContext.WriteOptionalPropertiesWithDefaultValue || 0 != string.CompareOrdinal(propertyValue, string.Empty)))
 					{
-						Language4SerializationHelper.Instance.WriteAttributeString(serializationContext, element, writer, "type", str);
+						Language4SerializationHelper.Instance.WriteAttributeString(serializationContext, element, writer, "type", propertyValue);
 					}
 				}
 			}
 			// InitialValue domain property
 			if (!serializationContext.Result.Failed)
 			{
-				str = modelAttributeInstance.InitialValue;
+				propertyValue = modelAttributeInstance.InitialValue;
 				if (!serializationContext.Result.Failed)
 				{
-					if (str != null && (serializationContext.WriteOptionalPropertiesWithDefaultValue || 0 != string.CompareOrdinal(str, string.Empty)))
+					if (propertyValue != null && (serializationContext.WriteOptionalPropertiesWithDefaultValue || 0 != string.CompareOrdinal(propertyValue, string.Empty)))
 					{
-						Language4SerializationHelper.Instance.WriteAttributeString(serializationContext, element, writer, "initialValue", str);
+						Language4SerializationHelper.Instance.WriteAttributeString(serializationContext, element, writer, "initialValue", propertyValue);
 					}
 				}
 			}
 			// Multiplicity domain property
 			if (!serializationContext.Result.Failed)
 			{
-				str = modelAttributeInstance.Multiplicity;
+				propertyValue = modelAttributeInstance.Multiplicity;
 				if (!serializationContext.Result.Failed)
 				{
-					if (str != null && (serializationContext.WriteOptionalPropertiesWithDefaultValue || 0 != string.CompareOrdinal(str, "1")))
+					if (propertyValue != null && (serializationContext.WriteOptionalPropertiesWithDefaultValue || 0 != string.CompareOrdinal(propertyValue, "1")))
 					{
-						Language4SerializationHelper.Instance.WriteAttributeString(serializationContext, element, writer, "multiplicity", str);
+						Language4SerializationHelper.Instance.WriteAttributeString(serializationContext, element, writer, "multiplicity", propertyValue);
 					}
 				}
 			}
@@ -589,9 +589,7 @@ namespace Company.Language4
 			ModelElement embeddingElement = DomainClassInfo.FindEmbeddingElement(modelAttribute);
 			if (embeddingElement != null)
 			{
-				// The following is a lower level approach to find off the serializer for the embedding element, which
-				// was later introduced as DomainXmlSerializerDirectory.GetSerializerForElement
-				DomainClassXmlSerializer embeddingSerializer = directory.GetSerializer(embeddingElement.GetDomainClass().Id) as DomainClassXmlSerializer;
+				DomainClassXmlSerializer embeddingSerializer = directory.GetSerializer(embeddingElement.GetDomainClass().Id);
 				System.Diagnostics.Debug.Assert(embeddingSerializer != null, "Cannot find serializer for " + embeddingElement.GetDomainClass().Name + "!");
 				namePrefix = embeddingSerializer.CalculateQualifiedName(directory, embeddingElement);
 			}
@@ -640,9 +638,7 @@ namespace Company.Language4
 			ModelElement embeddingElement = DomainClassInfo.FindEmbeddingElement(modelAttribute);
 			if (embeddingElement != null)
 			{
-				// The following is a lower level approach to find off the serializer for the embedding element, which
-				// was later introduced as DomainXmlSerializerDirectory.GetSerializerForElement
-				DomainClassXmlSerializer embeddingSerializer = directory.GetSerializer(embeddingElement.GetDomainClass().Id) as DomainClassXmlSerializer;
+				DomainClassXmlSerializer embeddingSerializer = directory.GetSerializer(embeddingElement.GetDomainClass().Id);
 				System.Diagnostics.Debug.Assert(embeddingSerializer != null, "Cannot find serializer for " + embeddingElement.GetDomainClass().Name + "!");
 				return embeddingSerializer.CalculateQualifiedName(directory, embeddingElement);
 			}

@@ -786,10 +786,10 @@ namespace Company.Language4
 			global::System.Diagnostics.Debug.Assert(currentClass != null, "Cannot find DomainClassInfo for ModelRoot!");
 
 			// Get all the derived classes.
-			ReadOnlyCollection<DomainClassInfo> derivedClasses = currentClass.AllDescendants;
-			if (derivedClasses != null)
+			ReadOnlyCollection<DomainClassInfo> descendants = currentClass.AllDescendants;
+			if (descendants != null)
 			{
-				foreach (DomainClassInfo derivedClass in derivedClasses)
+				foreach (DomainClassInfo derivedClass in descendants)
 				{
 					// The abstract classes must not be considered here.
 					Type implClass = derivedClass.ImplementationClass;
@@ -913,10 +913,10 @@ namespace Company.Language4
 			global::System.Diagnostics.Debug.Assert(currentClass != null, "Cannot find DomainClassInfo for ModelRoot!");
 			
 			// Get all the derived classes.
-			ReadOnlyCollection<DomainClassInfo> derivedClasses = currentClass.AllDescendants;
-			if (derivedClasses != null)
+			ReadOnlyCollection<DomainClassInfo> descendants = currentClass.AllDescendants;
+			if (descendants != null)
 			{
-				foreach (DomainClassInfo derivedClass in derivedClasses)
+				foreach (DomainClassInfo derivedClass in descendants)
 				{
 					DomainClassXmlSerializer derivedClassSerializer = serializationContext.Directory.GetSerializer(derivedClass.Id);
 					if (derivedClassSerializer != null)
@@ -1061,7 +1061,7 @@ namespace Company.Language4
 			// Write attribute Kind
 			if (!serializationContext.Result.Failed)
 			{
-				string propValue_Kind = targetElement.Kind as string;
+				string propValue_Kind = targetElement.Kind;
 				if (!(serializationContext.Result.Failed))
 				{
 					if (propValue_Kind != null && (serializationContext.WriteOptionalPropertiesWithDefaultValue || string.CompareOrdinal(propValue_Kind, String.Empty) != 0))

@@ -190,11 +190,11 @@ namespace Company.Language4
 		}
 
 		/// <summary>
-		/// @summary Attempt to deserialize a InterfaceOperation and assign it to the InterfaceHasOperation.Operation via the InterfaceHasOperation.Interface linkage.
+		/// Attempt to deserialize a InterfaceOperation and assign it to the InterfaceHasOperation.Operation via the InterfaceHasOperation.Interface linkage.
 		/// </summary>
 		/// <param name="serializationContext">Serialization context.</param>
-		/// <param name="element">@param element undocumented</param>
-		/// <param name="reader">@param reader undocumented</param>
+		/// <param name="element">The ModelInterface being read.</param>
+		/// <param name="reader">XmlReader to read from.</param>
 		private static void ReadInterfaceHasOperationInstances(Microsoft.VisualStudio.Modeling.SerializationContext serializationContext, ModelInterface element, System.Xml.XmlReader reader)
 		{
 			while (!serializationContext.Result.Failed && !reader.EOF && reader.NodeType == System.Xml.XmlNodeType.Element)
@@ -242,26 +242,26 @@ namespace Company.Language4
 		}
 
 		/// <summary>
-		/// @summary Attempt to deserialize monikers for Implementor elements and close associated implementation relationship.
+		/// Attempt to deserialize monikers for Implementor elements and close associated implementation relationship.
 		/// </summary>
 		/// <param name="serializationContext">Serialization context.</param>
-		/// <param name="element">@param element undocumented</param>
-		/// <param name="reader">@param reader undocumented</param>
+		/// <param name="element">The ModelInterface being read.</param>
+		/// <param name="reader">XmlReader to read from.</param>
 		private static void ReadImplementationInstances(Microsoft.VisualStudio.Modeling.SerializationContext serializationContext, ModelInterface element, System.Xml.XmlReader reader)
 		{
 			while (!serializationContext.Result.Failed && !reader.EOF && reader.NodeType == System.Xml.XmlNodeType.Element)
 			{
 				Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer serializer = serializationContext.Directory.GetSerializer(ModelType.DomainClassId);
 				System.Diagnostics.Debug.Assert(serializer != null, "Cannot find serializer for ModelType!");
-				Microsoft.VisualStudio.Modeling.Moniker instance = serializer.TryCreateMonikerInstance(serializationContext, reader, element, Implementation.DomainClassId, element.Partition);
-				if (instance != null)
+				Microsoft.VisualStudio.Modeling.Moniker moniker = serializer.TryCreateMonikerInstance(serializationContext, reader, element, Implementation.DomainClassId, element.Partition);
+				if (moniker != null)
 				{
 					// Instantiate the relationship, with this moniker as the source.
 					new Implementation(element.Partition, 
 						new Microsoft.VisualStudio.Modeling.RoleAssignment(Implementation.ImplementDomainRoleId, element),
-						new Microsoft.VisualStudio.Modeling.RoleAssignment(Implementation.ImplementorDomainRoleId, instance)
+						new Microsoft.VisualStudio.Modeling.RoleAssignment(Implementation.ImplementorDomainRoleId, moniker)
 						);
-					// Close current moniker's starting tag and skip past (to have none but we need to position reader node to next sibling element so that serialization works on correctly)...
+					// Skip past the moniker element to the next sibling.
 					Microsoft.VisualStudio.Modeling.SerializationUtilities.Skip(reader);
 				}
 				else
@@ -398,10 +398,10 @@ namespace Company.Language4
 			this.derivedClasses = new System.Collections.Generic.Dictionary<string, Microsoft.VisualStudio.Modeling.DomainClassInfo>(System.StringComparer.CurrentCulture);
 			Microsoft.VisualStudio.Modeling.DomainClassInfo targetClass = domainDataDirectory.GetDomainClass(ModelInterface.DomainClassId);
 			System.Diagnostics.Debug.Assert(targetClass != null, "Cannot find DomainClassInfo for ModelRoot!");
-			System.Collections.ObjectModel.ReadOnlyCollection<Microsoft.VisualStudio.Modeling.DomainClassInfo> derivedClassMemebers = targetClass.AllDescendants;
-			if (derivedClassMemebers != null)
+			System.Collections.ObjectModel.ReadOnlyCollection<Microsoft.VisualStudio.Modeling.DomainClassInfo> descendants = targetClass.AllDescendants;
+			if (descendants != null)
 			{
-				foreach (Microsoft.VisualStudio.Modeling.DomainClassInfo classInfo in derivedClassMemebers)
+				foreach (Microsoft.VisualStudio.Modeling.DomainClassInfo classInfo in descendants)
 				{
 					System.Type implementationClass = classInfo.ImplementationClass;
 					if (!implementationClass.IsAbstract)
@@ -453,7 +453,7 @@ namespace Company.Language4
 				throw new System.ArgumentNullException("partition");
 			}
 			
-			Microsoft.VisualStudio.Modeling.Moniker instance = null;
+			Microsoft.VisualStudio.Modeling.Moniker moniker = null;
 			if (!serializationContext.Result.Failed && !reader.EOF && reader.NodeType == System.Xml.XmlNodeType.Element)
 			{
 				string localName = reader.LocalName;
@@ -469,15 +469,15 @@ namespace Company.Language4
 					{
 						ModelInterfaceSerializer serializer = serializationContext.Directory.GetSerializer(targetClass.Id) as ModelInterfaceSerializer;
 						System.Diagnostics.Debug.Assert(serializer != null, "Cannot find serializer for " + targetClass.Name + "!");
-						instance = serializer.CreateMonikerInstance(serializationContext, reader, sourceRolePlayer, relDomainClassId, partition);
+						moniker = serializer.CreateMonikerInstance(serializationContext, reader, sourceRolePlayer, relDomainClassId, partition);
 					}
 				}
 				else
 				{
-					instance = this.CreateMonikerInstance(serializationContext, reader, sourceRolePlayer, relDomainClassId, partition);
+					moniker = this.CreateMonikerInstance(serializationContext, reader, sourceRolePlayer, relDomainClassId, partition);
 				}
 			}
-			return instance;
+			return moniker;
 		}
 
 		/// <summary>
@@ -527,10 +527,10 @@ namespace Company.Language4
 			this.derivedClassMonikers = new System.Collections.Generic.Dictionary<string, Microsoft.VisualStudio.Modeling.DomainClassInfo>(System.StringComparer.CurrentCulture);
 			Microsoft.VisualStudio.Modeling.DomainClassInfo targetClass = domainDataDirectory.GetDomainClass(ModelInterface.DomainClassId);
 			System.Diagnostics.Debug.Assert(targetClass != null, "Cannot find DomainClassInfo for ModelRoot!");
-			System.Collections.ObjectModel.ReadOnlyCollection<Microsoft.VisualStudio.Modeling.DomainClassInfo> derivedClassMemebers = targetClass.AllDescendants;
-			if (derivedClassMemebers != null)
+			System.Collections.ObjectModel.ReadOnlyCollection<Microsoft.VisualStudio.Modeling.DomainClassInfo> descendants = targetClass.AllDescendants;
+			if (descendants != null)
 			{
-				foreach (Microsoft.VisualStudio.Modeling.DomainClassInfo classInfo in derivedClassMemebers)
+				foreach (Microsoft.VisualStudio.Modeling.DomainClassInfo classInfo in descendants)
 				{
 					Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer serializer = serializationContext.Directory.GetSerializer(classInfo.Id);
 					if (serializer != null)

@@ -198,8 +198,8 @@ namespace Company.Language4
 						if (newRel.GetType() == relType)
 							Company.Language4.Language4SerializationBehaviorSerializationMessages.ExpectingShortFormRelationship(serializationContext, reader, typeof(Company.Language4.ModelRootHasComments));
 						Microsoft.VisualStudio.Modeling.DomainRoleInfo.SetRolePlayer(newRel, Company.Language4.ModelRootHasComments.ModelRootDomainRoleId, element);
-						Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer newRelSerializer = serializationContext.Directory.GetSerializer(((Microsoft.VisualStudio.Modeling.ModelElement)newRel).GetDomainClass().Id);
-						System.Diagnostics.Debug.Assert(newRelSerializer != null, "Cannot find serializer for " + ((Microsoft.VisualStudio.Modeling.ModelElement)newRel).GetDomainClass().Name + "!");
+						Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer newRelSerializer = serializationContext.Directory.GetSerializer(newRel.GetDomainClass().Id);
+						System.Diagnostics.Debug.Assert(newRelSerializer != null, "Cannot find serializer for " + newRel.GetDomainClass().Name + "!");
 						newRelSerializer.Read(serializationContext, newRel, reader);
 					}
 					else
@@ -239,8 +239,8 @@ namespace Company.Language4
 						if (newRel.GetType() == relType)
 							Company.Language4.Language4SerializationBehaviorSerializationMessages.ExpectingShortFormRelationship(serializationContext, reader, typeof(Company.Language4.ModelRootHasTypes));
 						Microsoft.VisualStudio.Modeling.DomainRoleInfo.SetRolePlayer(newRel, Company.Language4.ModelRootHasTypes.ModelRootDomainRoleId, element);
-						Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer newRelSerializer = serializationContext.Directory.GetSerializer(((Microsoft.VisualStudio.Modeling.ModelElement)newRel).GetDomainClass().Id);
-						System.Diagnostics.Debug.Assert(newRelSerializer != null, "Cannot find serializer for " + ((Microsoft.VisualStudio.Modeling.ModelElement)newRel).GetDomainClass().Name + "!");
+						Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer newRelSerializer = serializationContext.Directory.GetSerializer(newRel.GetDomainClass().Id);
+						System.Diagnostics.Debug.Assert(newRelSerializer != null, "Cannot find serializer for " + newRel.GetDomainClass().Name + "!");
 						newRelSerializer.Read(serializationContext, newRel, reader);
 					}
 					else
@@ -304,18 +304,18 @@ namespace Company.Language4
 		protected override Microsoft.VisualStudio.Modeling.ModelElement CreateInstance(Microsoft.VisualStudio.Modeling.SerializationContext serializationContext, System.Xml.XmlReader reader, Microsoft.VisualStudio.Modeling.Partition partition)
 		{
 			// get Id...
-			System.Guid Id;
+			System.Guid id;
 			string strId = reader.GetAttribute(@"Id");
 			try
 			{
 				if (string.IsNullOrEmpty(strId))
 				{
-					Id = System.Guid.NewGuid();
-					Company.Language4.Language4SerializationBehaviorSerializationMessages.MissingId(serializationContext, reader, Id);
+					id = System.Guid.NewGuid();
+					Company.Language4.Language4SerializationBehaviorSerializationMessages.MissingId(serializationContext, reader, id);
 				}
 				else
-					Id = new System.Guid(strId);
-				return new Company.Language4.ModelRoot(partition, new Microsoft.VisualStudio.Modeling.PropertyAssignment(Microsoft.VisualStudio.Modeling.ElementFactory.IdPropertyAssignment, Id));
+					id = new System.Guid(strId);
+				return new Company.Language4.ModelRoot(partition, new Microsoft.VisualStudio.Modeling.PropertyAssignment(Microsoft.VisualStudio.Modeling.ElementFactory.IdPropertyAssignment, id));
 			}
 			catch (System.ArgumentNullException)
 			{
@@ -525,12 +525,12 @@ namespace Company.Language4
 			if (relSerializer == null)
 				throw new System.ArgumentNullException("relSerializer");
 
-			string strName = relSerializer.SerializeReference(serializationContext, sourceRolePlayer, element);
-			System.Diagnostics.Debug.Assert(!string.IsNullOrEmpty(strName));
+			string reference = relSerializer.SerializeReference(serializationContext, sourceRolePlayer, element);
+			System.Diagnostics.Debug.Assert(!string.IsNullOrEmpty(reference));
 
 			// monikerize...
 			writer.WriteStartElement(this.MonikerTagName);
-			Company.Language4.Language4SerializationHelper.Instance.WriteAttributeString(serializationContext, element, writer, this.MonikerAttributeName, strName);
+			Company.Language4.Language4SerializationHelper.Instance.WriteAttributeString(serializationContext, element, writer, this.MonikerAttributeName, reference);
 			writer.WriteEndElement();
 		}
 
@@ -632,7 +632,7 @@ namespace Company.Language4
 					// get type...
 					if (relInstance.GetType() != expectedType)
 					{
-						// not expected, write short-form...
+						// derived link type, write full-form...
 						// get serializer for the derived class...
 						Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer derivedSerializer = serializationContext.Directory.GetSerializer(relInstance.GetDomainClass().Id);
 						System.Diagnostics.Debug.Assert(derivedSerializer != null, "Cannot find serializer for " + relInstance.GetDomainClass().Name + "!");
@@ -641,10 +641,10 @@ namespace Company.Language4
 					}
 
 					// get class...
-					Company.Language4.Comment element_ = relInstance.Comment;
-					Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer elementSerializer = serializationContext.Directory.GetSerializer(element_.GetDomainClass().Id);
-					System.Diagnostics.Debug.Assert(elementSerializer != null, "Cannot find serializer for " + element_.GetDomainClass().Name + "!");
-					elementSerializer.Write(serializationContext, element_, writer);
+					Company.Language4.Comment comment = relInstance.Comment;
+					Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer elementSerializer = serializationContext.Directory.GetSerializer(comment.GetDomainClass().Id);
+					System.Diagnostics.Debug.Assert(elementSerializer != null, "Cannot find serializer for " + comment.GetDomainClass().Name + "!");
+					elementSerializer.Write(serializationContext, comment, writer);
 				}
 				
 				// write element end...
@@ -669,7 +669,7 @@ namespace Company.Language4
 					// get type...
 					if (relInstance.GetType() != expectedType)
 					{
-						// not expected, write short-form...
+						// derived link type, write full-form...
 						// get serializer for the derived class...
 						Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer derivedSerializer = serializationContext.Directory.GetSerializer(relInstance.GetDomainClass().Id);
 						System.Diagnostics.Debug.Assert(derivedSerializer != null, "Cannot find serializer for " + relInstance.GetDomainClass().Name + "!");
@@ -678,10 +678,10 @@ namespace Company.Language4
 					}
 
 					// get class...
-					Company.Language4.ModelType element_ = relInstance.Type;
-					Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer elementSerializer = serializationContext.Directory.GetSerializer(element_.GetDomainClass().Id);
-					System.Diagnostics.Debug.Assert(elementSerializer != null, "Cannot find serializer for " + element_.GetDomainClass().Name + "!");
-					elementSerializer.Write(serializationContext, element_, writer);
+					Company.Language4.ModelType modelType = relInstance.Type;
+					Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer elementSerializer = serializationContext.Directory.GetSerializer(modelType.GetDomainClass().Id);
+					System.Diagnostics.Debug.Assert(elementSerializer != null, "Cannot find serializer for " + modelType.GetDomainClass().Name + "!");
+					elementSerializer.Write(serializationContext, modelType, writer);
 				}
 				
 				// write element end...

@@ -156,9 +156,6 @@ namespace Company.Language4
 							}
 						}
 					}
-					else
-					{
-					}
 				}
 			}
 		}
@@ -462,9 +459,6 @@ namespace Company.Language4
 								this.derivedClasses.Add(xmlTagName, child);
 							}
 						}
-					}
-					else
-					{
 					}
 				}
 			}

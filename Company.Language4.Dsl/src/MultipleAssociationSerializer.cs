@@ -114,11 +114,11 @@ namespace Company.Language4
         protected override void ReadElements(Microsoft.VisualStudio.Modeling.SerializationContext serializationContext, Microsoft.VisualStudio.Modeling.ModelElement element, System.Xml.XmlReader reader)
 		{
 			base.ReadElements(serializationContext, element, reader);
-			global::Company.Language4.MultipleAssociation _element = element as global::Company.Language4.MultipleAssociation;
-			System.Diagnostics.Debug.Assert(_element != null, "Expecting an instance of MultipleAssociation!");
+			global::Company.Language4.MultipleAssociation instance = element as global::Company.Language4.MultipleAssociation;
+			System.Diagnostics.Debug.Assert(instance != null, "Expecting an instance of MultipleAssociation!");
             if (!serializationContext.Result.Failed && !reader.EOF && reader.NodeType == System.Xml.XmlNodeType.Element )
 			{
-				ReadChildElements(serializationContext, _element, reader);
+				ReadChildElements(serializationContext, instance, reader);
 			}
 		}
 
@@ -358,10 +358,10 @@ namespace Company.Language4
 					System.Type implementationClass = derivedClass.ImplementationClass;
 					if (!implementationClass.IsAbstract)
 					{
-						Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer s = serializationContext.Directory.GetSerializer(derivedClass.Id);
-						if (s != null)
+						Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer derivedClassSerializer = serializationContext.Directory.GetSerializer(derivedClass.Id);
+						if (derivedClassSerializer != null)
 						{
-							string derivedClassXmlTagName = s.XmlTagName;
+							string derivedClassXmlTagName = derivedClassSerializer.XmlTagName;
 							if (!string.IsNullOrEmpty(derivedClassXmlTagName))
 							{
 								System.Diagnostics.Debug.Assert(!this.derivedClasses.ContainsKey(derivedClassXmlTagName));
@@ -434,9 +434,9 @@ namespace Company.Language4
 				return null;
 			}
 			
-			global::Microsoft.VisualStudio.Modeling.DomainRelationshipXmlSerializer s = serializationContext.Directory.GetSerializer(relDomainClassId) as global::Microsoft.VisualStudio.Modeling.DomainRelationshipXmlSerializer;
-			System.Diagnostics.Debug.Assert(s != null, "Cannot find serializer for DomainRelationship with Id " + relDomainClassId + "!");
-			global::Microsoft.VisualStudio.Modeling.Moniker instance = s.MonikerizeReference(serializationContext, sourceRolePlayer, global::Company.Language4.MultipleAssociation.DomainClassId, monikerName, partition.Store);
+			global::Microsoft.VisualStudio.Modeling.DomainRelationshipXmlSerializer relationshipSerializer = serializationContext.Directory.GetSerializer(relDomainClassId) as global::Microsoft.VisualStudio.Modeling.DomainRelationshipXmlSerializer;
+			System.Diagnostics.Debug.Assert(relationshipSerializer != null, "Cannot find serializer for DomainRelationship with Id " + relDomainClassId + "!");
+			global::Microsoft.VisualStudio.Modeling.Moniker instance = relationshipSerializer.MonikerizeReference(serializationContext, sourceRolePlayer, global::Company.Language4.MultipleAssociation.DomainClassId, monikerName, partition.Store);
 			instance.Location = serializationContext.Location;
 			System.Xml.IXmlLineInfo xmlLineInfo = reader as System.Xml.IXmlLineInfo;
 			if (xmlLineInfo != null)
@@ -564,11 +564,11 @@ namespace Company.Language4
         protected override void WriteElements(Microsoft.VisualStudio.Modeling.SerializationContext serializationContext, Microsoft.VisualStudio.Modeling.ModelElement element, System.Xml.XmlWriter writer)
 		{
 			base.WriteElements(serializationContext, element, writer);
-			global::Company.Language4.MultipleAssociation _element = element as global::Company.Language4.MultipleAssociation;
-			System.Diagnostics.Debug.Assert(_element != null, "Expecting an instance of MultipleAssociation!");
+			global::Company.Language4.MultipleAssociation instance = element as global::Company.Language4.MultipleAssociation;
+			System.Diagnostics.Debug.Assert(instance != null, "Expecting an instance of MultipleAssociation!");
 			if (!serializationContext.Result.Failed)
 			{
-				WriteChildElements(serializationContext, _element, writer);
+				WriteChildElements(serializationContext, instance, writer);
 			}
 		}
 

@@ -112,7 +112,7 @@ namespace Company.Language4
 					string convertedValue;
 					if (global::Microsoft.VisualStudio.Modeling.SerializationUtilities.TryGetValue<string>(serializationContext, attribValue, out convertedValue))
 					{
-						modelElement.Signature = (string)convertedValue;
+						modelElement.Signature = convertedValue;
 					}
 					else
 					{
@@ -131,7 +131,7 @@ namespace Company.Language4
 					global::Company.Language4.OperationConcurrency convertedValue;
 					if (global::Microsoft.VisualStudio.Modeling.SerializationUtilities.TryGetValue<global::Company.Language4.OperationConcurrency>(serializationContext, attribValue, out convertedValue))
 					{
-						modelElement.Concurrency = (global::Company.Language4.OperationConcurrency)convertedValue;
+						modelElement.Concurrency = convertedValue;
 					}
 					else
 					{
@@ -150,7 +150,7 @@ namespace Company.Language4
 					string convertedValue;
 					if (global::Microsoft.VisualStudio.Modeling.SerializationUtilities.TryGetValue<string>(serializationContext, attribValue, out convertedValue))
 					{
-						modelElement.Precondition = (string)convertedValue;
+						modelElement.Precondition = convertedValue;
 					}
 					else
 					{
@@ -169,7 +169,7 @@ namespace Company.Language4
 					string convertedValue;
 					if (global::Microsoft.VisualStudio.Modeling.SerializationUtilities.TryGetValue<string>(serializationContext, attribValue, out convertedValue))
 					{
-						modelElement.Postcondition = (string)convertedValue;
+						modelElement.Postcondition = convertedValue;
 					}
 					else
 					{

@@ -126,7 +126,7 @@ namespace Company.Language4
 			while (!serializationContext.Result.Failed && !reader.EOF && (reader.NodeType == XmlNodeType.Element))
 			{
 				otherRolePlayerMoniker = roleSerializer.TryCreateMonikerInstance(serializationContext, reader, ((UnidirectionalAssociation)element).UnidirectionalSource, UnidirectionalAssociation.DomainClassId, element.Partition);
-				if (otherRolePlayerMoniker != (Moniker)null)
+				if (otherRolePlayerMoniker != null)
 				{
 					DomainRoleInfo.SetRolePlayerMoniker(element as ElementLink, UnidirectionalAssociation.UnidirectionalTargetDomainRoleId, otherRolePlayerMoniker);
 					SerializationUtilities.Skip(reader);
@@ -135,7 +135,7 @@ namespace Company.Language4
 				Language4SerializationBehaviorSerializationMessages.UnexpectedXmlElement(serializationContext, reader);
 				SerializationUtilities.Skip(reader);
 			}
-			if (otherRolePlayerMoniker == (Moniker)null)
+			if (otherRolePlayerMoniker == null)
 			{
 				Language4SerializationBehaviorSerializationMessages.DanglingRelationship(serializationContext, reader, "UnidirectionalAssociation");
 			}
@@ -509,7 +509,7 @@ namespace Company.Language4
 			while (!serializationContext.Result.Failed && !reader.EOF && (reader.NodeType == XmlNodeType.Element))
 			{
 				otherRolePlayerMoniker = roleSerializer.TryCreateMonikerInstance(serializationContext, reader, ((BidirectionalAssociation)element).BidirectionalSource, BidirectionalAssociation.DomainClassId, element.Partition);
-				if (otherRolePlayerMoniker != (Moniker)null)
+				if (otherRolePlayerMoniker != null)
 				{
 					DomainRoleInfo.SetRolePlayerMoniker(element as ElementLink, BidirectionalAssociation.BidirectionalTargetDomainRoleId, otherRolePlayerMoniker);
 					SerializationUtilities.Skip(reader);
@@ -518,7 +518,7 @@ namespace Company.Language4
 				Language4SerializationBehaviorSerializationMessages.UnexpectedXmlElement(serializationContext, reader);
 				SerializationUtilities.Skip(reader);
 			}
-			if (otherRolePlayerMoniker == (Moniker)null)
+			if (otherRolePlayerMoniker == null)
 			{
 				Language4SerializationBehaviorSerializationMessages.DanglingRelationship(serializationContext, reader, "BidirectionalAssociation");
 			}
@@ -892,7 +892,7 @@ namespace Company.Language4
 			while (!serializationContext.Result.Failed && !reader.EOF && (reader.NodeType == XmlNodeType.Element))
 			{
 				otherRolePlayerMoniker = roleSerializer.TryCreateMonikerInstance(serializationContext, reader, ((Aggregation)element).AggregationSource, Aggregation.DomainClassId, element.Partition);
-				if (otherRolePlayerMoniker != (Moniker)null)
+				if (otherRolePlayerMoniker != null)
 				{
 					DomainRoleInfo.SetRolePlayerMoniker(element as ElementLink, Aggregation.AggregationTargetDomainRoleId, otherRolePlayerMoniker);
 					SerializationUtilities.Skip(reader);
@@ -901,7 +901,7 @@ namespace Company.Language4
 				Language4SerializationBehaviorSerializationMessages.UnexpectedXmlElement(serializationContext, reader);
 				SerializationUtilities.Skip(reader);
 			}
-			if (otherRolePlayerMoniker == (Moniker)null)
+			if (otherRolePlayerMoniker == null)
 			{
 				Language4SerializationBehaviorSerializationMessages.DanglingRelationship(serializationContext, reader, "Aggregation");
 			}
@@ -1275,7 +1275,7 @@ namespace Company.Language4
 			while (!serializationContext.Result.Failed && !reader.EOF && (reader.NodeType == XmlNodeType.Element))
 			{
 				otherRolePlayerMoniker = roleSerializer.TryCreateMonikerInstance(serializationContext, reader, ((Composition)element).CompositionSource, Composition.DomainClassId, element.Partition);
-				if (otherRolePlayerMoniker != (Moniker)null)
+				if (otherRolePlayerMoniker != null)
 				{
 					DomainRoleInfo.SetRolePlayerMoniker(element as ElementLink, Composition.CompositionTargetDomainRoleId, otherRolePlayerMoniker);
 					SerializationUtilities.Skip(reader);
@@ -1284,7 +1284,7 @@ namespace Company.Language4
 				Language4SerializationBehaviorSerializationMessages.UnexpectedXmlElement(serializationContext, reader);
 				SerializationUtilities.Skip(reader);
 			}
-			if (otherRolePlayerMoniker == (Moniker)null)
+			if (otherRolePlayerMoniker == null)
 			{
 				Language4SerializationBehaviorSerializationMessages.DanglingRelationship(serializationContext, reader, "Composition");
 			}
@@ -1672,7 +1672,7 @@ namespace Company.Language4
 			while (!serializationContext.Result.Failed && !reader.EOF && (reader.NodeType == XmlNodeType.Element))
 			{
 				otherRolePlayerMoniker = roleSerializer.TryCreateMonikerInstance(serializationContext, reader, ((Generalization)element).Superclass, Generalization.DomainClassId, element.Partition);
-				if (otherRolePlayerMoniker != (Moniker)null)
+				if (otherRolePlayerMoniker != null)
 				{
 					DomainRoleInfo.SetRolePlayerMoniker(element as ElementLink, Generalization.SubclassDomainRoleId, otherRolePlayerMoniker);
 					SerializationUtilities.Skip(reader);
@@ -1681,7 +1681,7 @@ namespace Company.Language4
 				Language4SerializationBehaviorSerializationMessages.UnexpectedXmlElement(serializationContext, reader);
 				SerializationUtilities.Skip(reader);
 			}
-			if (otherRolePlayerMoniker == (Moniker)null)
+			if (otherRolePlayerMoniker == null)
 			{
 				Language4SerializationBehaviorSerializationMessages.DanglingRelationship(serializationContext, reader, "Generalization");
 			}
@@ -2322,7 +2322,7 @@ namespace Company.Language4
 			while (!serializationContext.Result.Failed && !reader.EOF && (reader.NodeType == XmlNodeType.Element))
 			{
 				otherRolePlayerMoniker = roleSerializer.TryCreateMonikerInstance(serializationContext, reader, ((MultipleAssociationRole)element).MultipleAssociation, MultipleAssociationRole.DomainClassId, element.Partition);
-				if (otherRolePlayerMoniker != (Moniker)null)
+				if (otherRolePlayerMoniker != null)
 				{
 					DomainRoleInfo.SetRolePlayerMoniker(element as ElementLink, MultipleAssociationRole.TypeDomainRoleId, otherRolePlayerMoniker);
 					SerializationUtilities.Skip(reader);
@@ -2331,7 +2331,7 @@ namespace Company.Language4
 				Language4SerializationBehaviorSerializationMessages.UnexpectedXmlElement(serializationContext, reader);
 				SerializationUtilities.Skip(reader);
 			}
-			if (otherRolePlayerMoniker == (Moniker)null)
+			if (otherRolePlayerMoniker == null)
 			{
 				Language4SerializationBehaviorSerializationMessages.DanglingRelationship(serializationContext, reader, "MultipleAssociationRole");
 			}
@@ -3004,7 +3004,7 @@ namespace Company.Language4
 			while (!serializationContext.Result.Failed && !reader.EOF && (reader.NodeType == XmlNodeType.Element))
 			{
 				otherRolePlayerMoniker = roleSerializer.TryCreateMonikerInstance(serializationContext, reader, ((AssociationClassRelationship)element).MultipleAssociation, AssociationClassRelationship.DomainClassId, element.Partition);
-				if (otherRolePlayerMoniker != (Moniker)null)
+				if (otherRolePlayerMoniker != null)
 				{
 					DomainRoleInfo.SetRolePlayerMoniker(element as ElementLink, AssociationClassRelationship.AssociationClassDomainRoleId, otherRolePlayerMoniker);
 					SerializationUtilities.Skip(reader);
@@ -3013,7 +3013,7 @@ namespace Company.Language4
 				Language4SerializationBehaviorSerializationMessages.UnexpectedXmlElement(serializationContext, reader);
 				SerializationUtilities.Skip(reader);
 			}
-			if (otherRolePlayerMoniker == (Moniker)null)
+			if (otherRolePlayerMoniker == null)
 			{
 				Language4SerializationBehaviorSerializationMessages.DanglingRelationship(serializationContext, reader, "AssociationClassRelationship");
 			}
@@ -3189,7 +3189,7 @@ namespace Company.Language4
 			return moniker;
 		}
 		/// <summary>
-		/// Create a moniker for the current node from its Id attribute.
+		/// Create a moniker for the current node from its name attribute.
 		/// </summary>
 		/// <param name="serializationContext">Serialization context.</param>
 		/// <param name="reader">Reader at related element.</param>
@@ -3587,7 +3587,7 @@ namespace Company.Language4
 			while (!serializationContext.Result.Failed && !reader.EOF && (reader.NodeType == XmlNodeType.Element))
 			{
 				otherRolePlayerMoniker = roleSerializer.TryCreateMonikerInstance(serializationContext, reader, ((Implementation)element).Implement, Implementation.DomainClassId, element.Partition);
-				if (otherRolePlayerMoniker != (Moniker)null)
+				if (otherRolePlayerMoniker != null)
 				{
 					DomainRoleInfo.SetRolePlayerMoniker(element as ElementLink, Implementation.ImplementorDomainRoleId, otherRolePlayerMoniker);
 					SerializationUtilities.Skip(reader);
@@ -3596,7 +3596,7 @@ namespace Company.Language4
 				Language4SerializationBehaviorSerializationMessages.UnexpectedXmlElement(serializationContext, reader);
 				SerializationUtilities.Skip(reader);
 			}
-			if (otherRolePlayerMoniker == (Moniker)null)
+			if (otherRolePlayerMoniker == null)
 			{
 				Language4SerializationBehaviorSerializationMessages.DanglingRelationship(serializationContext, reader, "Implementation");
 			}
@@ -3772,7 +3772,7 @@ namespace Company.Language4
 			return moniker;
 		}
 		/// <summary>
-		/// Create a moniker for the current node from its Id attribute.
+		/// Create a moniker for the current node from its name attribute.
 		/// </summary>
 		/// <param name="serializationContext">Serialization context.</param>
 		/// <param name="reader">Reader at related element.</param>
@@ -4170,7 +4170,7 @@ namespace Company.Language4
 			while (!serializationContext.Result.Failed && !reader.EOF && (reader.NodeType == XmlNodeType.Element))
 			{
 				otherRolePlayerMoniker = roleSerializer.TryCreateMonikerInstance(serializationContext, reader, ((CommentReferencesSubjects)element).Comment, CommentReferencesSubjects.DomainClassId, element.Partition);
-				if (otherRolePlayerMoniker != (Moniker)null)
+				if (otherRolePlayerMoniker != null)
 				{
 					DomainRoleInfo.SetRolePlayerMoniker(element as ElementLink, CommentReferencesSubjects.SubjectDomainRoleId, otherRolePlayerMoniker);
 					SerializationUtilities.Skip(reader);
@@ -4179,7 +4179,7 @@ namespace Company.Language4
 				Language4SerializationBehaviorSerializationMessages.UnexpectedXmlElement(serializationContext, reader);
 				SerializationUtilities.Skip(reader);
 			}
-			if (otherRolePlayerMoniker == (Moniker)null)
+			if (otherRolePlayerMoniker == null)
 			{
 				Language4SerializationBehaviorSerializationMessages.DanglingRelationship(serializationContext, reader, "CommentReferencesSubjects");
 			}
@@ -4355,7 +4355,7 @@ namespace Company.Language4
 			return moniker;
 		}
 		/// <summary>
-		/// Create a moniker for the current node from its Id attribute.
+		/// Create a moniker for the current node from its name attribute.
 		/// </summary>
 		/// <param name="serializationContext">Serialization context.</param>
 		/// <param name="reader">Reader at related element.</param>
